@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+using MapTo.Properties;
+using System.Drawing.Imaging;
+
+namespace MapTo
+{
+}

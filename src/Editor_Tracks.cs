@@ -1,0 +1,7 @@
+using System.Windows.Forms;
+
+using MapTo.Properties;
+
+namespace MapTo
+{
+}
