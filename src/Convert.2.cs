@@ -8,7 +8,7 @@ namespace MapTo
     /// Angles are in radians, and PointF carries X as longitude or easting and Y as latitude or
     /// northing.
     /// </summary>
-    public class Convert
+    public partial class Convert
     {
         #region Private Declarations
 

@@ -16,7 +16,7 @@ namespace MapTo
     /// Converts between WGS84, ETRS-TM35FIN and the KKJ zone grids. ETRS uses GRS80, KKJ uses the a
     /// = 6378388, f = 1/297 spheroid.
     /// </summary>
-    class Convert
+    public partial class Convert
     {
 
         private class ZoneInfo

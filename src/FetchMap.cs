@@ -8,8 +8,8 @@ using System.Net;
 using System.Drawing.Imaging;
 using System.Windows.Forms;
 using System.Threading;
-using MapService;
-using MapPoint;
+using static MapTo.MapService;
+using static MapTo.MapPoint;
 
 namespace MapTo
 {

@@ -12,6 +12,16 @@ namespace MapTo
         /// and a null value there means the current culture is used.
         /// </summary>
         public static NumberFormatInfo nfi { get; set; }
+
+        /// <summary>
+        /// Numbers in the state, settings and GPX files use '.' as the decimal separator.
+        /// </summary>
+        public static void Init()
+        {
+            NumberFormatInfo format = new NumberFormatInfo();
+            format.NumberDecimalSeparator = ".";
+            nfi = format;
+        }
     }
 
 }

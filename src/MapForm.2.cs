@@ -4,9 +4,9 @@ using System.Xml.Serialization;
 using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Imaging;
-using MapService;
+using static MapTo.MapService;
 using MapTo.Properties;
-using MapPoint;
+using static MapTo.MapPoint;
 
 namespace MapTo
 {
@@ -82,11 +82,27 @@ namespace MapTo
         }
 
         /// <summary>
-        /// Left empty on purpose: painting a background would hide the map under this transparent
-        /// overlay.
+        /// Paints the images of the parent's map tiles that lie under this overlay, so the map
+        /// shows through it also where the transparent style is not honoured (Mono).
         /// </summary>
         protected override void OnPaintBackground(PaintEventArgs pevent)
         {
+            if (Parent == null)
+                return;
+            pevent.Graphics.Clear(Parent.BackColor);
+            foreach (Control ctl in Parent.Controls)
+            {
+                MapPictureBox tile = ctl as MapPictureBox;
+                if (tile != null && tile.Bounds.IntersectsWith(Bounds))
+                {
+                    if (tile.Image == null || tile.RedrawObjects)
+                    {
+                        tile.RedrawObjects = false;
+                        tile.ReloadTile();
+                    }
+                    pevent.Graphics.DrawImage(tile.Image, tile.Left - Left, tile.Top - Top, tile.Width, tile.Height);
+                }
+            }
         }
 
         protected override void Dispose(Boolean disposing)

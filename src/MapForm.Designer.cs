@@ -20,6 +20,7 @@ namespace MapTo
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem4;
         private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem3;
         private System.Windows.Forms.ToolStripMenuItem fetchMapToolStripMenuItem;
+        private System.Windows.Forms.ToolStripMenuItem reloadTileToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem routeTrackToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem clearToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem aboutToolStripMenuItem;
@@ -106,6 +107,7 @@ namespace MapTo
             toolStripMenuItem4 = new System.Windows.Forms.ToolStripMenuItem();
             toolStripMenuItem3 = new System.Windows.Forms.ToolStripMenuItem();
             fetchMapToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
+            reloadTileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             fetchAllToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             fetchAdvancedToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             autoFetchToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
@@ -127,7 +129,7 @@ namespace MapTo
             // 
             // menu
             // 
-            menu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { currentPositionToolStripMenuItem, currentPosToolStripMenuItem, fileToolStripMenuItem, routeTrackToolStripMenuItem, settingsToolStripMenuItem, mapScaleToolStripMenuItem, fetchMapToolStripMenuItem, fetchAllToolStripMenuItem, fetchAdvancedToolStripMenuItem, toolsToolStripMenuItem, gotoToolStripMenuItem, aboutToolStripMenuItem, exitToolStripMenuItem });
+            menu.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { currentPositionToolStripMenuItem, currentPosToolStripMenuItem, fileToolStripMenuItem, routeTrackToolStripMenuItem, settingsToolStripMenuItem, mapScaleToolStripMenuItem, fetchMapToolStripMenuItem, reloadTileToolStripMenuItem, fetchAllToolStripMenuItem, fetchAdvancedToolStripMenuItem, toolsToolStripMenuItem, gotoToolStripMenuItem, aboutToolStripMenuItem, exitToolStripMenuItem });
             menu.Name = "menu";
             menu.Size = new System.Drawing.Size(200, 290);
             // 
@@ -306,6 +308,13 @@ namespace MapTo
             fetchMapToolStripMenuItem.Size = new System.Drawing.Size(199, 22);
             fetchMapToolStripMenuItem.Text = "Fetch Tile";
             fetchMapToolStripMenuItem.Click += OnFetchTile;
+            // 
+            // reloadTileToolStripMenuItem
+            // 
+            reloadTileToolStripMenuItem.Name = "reloadTileToolStripMenuItem";
+            reloadTileToolStripMenuItem.Size = new System.Drawing.Size(199, 22);
+            reloadTileToolStripMenuItem.Text = "Reload Tile";
+            reloadTileToolStripMenuItem.Click += OnReloadTile;
             // 
             // fetchAllToolStripMenuItem
             // 

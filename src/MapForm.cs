@@ -354,6 +354,63 @@ namespace MapTo
 						}
 		}
 
+		/// <summary>
+		/// The tile under a point of the form, and the event's location made relative to it. Mono
+		/// hands the mouse input of the disabled MapObjects overlay to the form, so the form hands
+		/// it on to the tile, as Windows would have delivered it.
+		/// </summary>
+		private MapPictureBox TileUnderMouse(MouseEventArgs e, out MouseEventArgs tileArgs)
+		{
+			MapPictureBox tile = FindMapBoxAtPoint(e.Location);
+			tileArgs = null;
+			if (tile != null) {
+				tileArgs = new MouseEventArgs(e.Button, e.Clicks, e.X - tile.Left, e.Y - tile.Top, e.Delta);
+			}
+			return tile;
+		}
+
+		protected override void OnMouseDown(MouseEventArgs e)
+		{
+			MouseEventArgs tileArgs;
+			MapPictureBox tile = TileUnderMouse(e, out tileArgs);
+			base.OnMouseDown(e);
+			if (tile != null) {
+				OnMouseDown(tile, tileArgs);
+			}
+		}
+
+		protected override void OnMouseUp(MouseEventArgs e)
+		{
+			MouseEventArgs tileArgs;
+			MapPictureBox tile = TileUnderMouse(e, out tileArgs);
+			base.OnMouseUp(e);
+			if (tile != null) {
+				OnMouseUp(tile, tileArgs);
+			}
+		}
+
+		protected override void OnMouseMove(MouseEventArgs e)
+		{
+			MouseEventArgs tileArgs;
+			MapPictureBox tile = TileUnderMouse(e, out tileArgs);
+			if (tile != null) {
+				OnMouseMove(tile, tileArgs);
+			} else {
+				base.OnMouseMove(e);
+			}
+		}
+
+		protected override void OnMouseClick(MouseEventArgs e)
+		{
+			MouseEventArgs tileArgs;
+			MapPictureBox tile = TileUnderMouse(e, out tileArgs);
+			if (tile != null) {
+				OnMouseClick(tile, tileArgs);
+			} else {
+				base.OnMouseClick(e);
+			}
+		}
+
 		private MapPictureBox FindMapBoxAtPoint(Point p)
 		{
 			MapPictureBox mapBox = null;

@@ -6,7 +6,8 @@ namespace MapTo
     /// <summary>
     /// MapTo representation of a GPX route
     /// </summary>
-    public class Route
+    [System.Serializable]
+    public class Route : Track
     {
         /// <summary>
         /// This type's properties have no defaults, so RteName and RteDesc start null and RteColor
@@ -16,31 +17,13 @@ namespace MapTo
         public string RteDesc { get; set; }
         public Color RteColor { get; set; }
         public bool RteHidden { get; set; }
-        /// <summary>
-        /// The list is created lazily, so this never returns null and repeated calls return the
-        /// same list.
-        /// </summary>
-        public List<MapPoint> Points
+        public Route(int id) : base(id)
         {
-            get
-            {
-                if (rtepts == null)
-                    rtepts = new List<MapPoint>();
-                return rtepts;
-            }
         }
 
-        public void Add(MapPoint rtept)
+        public override string GetTypeAsString()
         {
-            if (rtepts == null)
-                rtepts = new List<MapPoint>();
-            rtepts.Add(rtept);
+            return "Route";
         }
-
-        #region Fields
-
-        private List<MapPoint> rtepts;
-
-        #endregion        
     }
 }

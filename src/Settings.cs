@@ -25,10 +25,9 @@ namespace MapTo
         public Dictionary<String, Bitmap> Symbols { get; set; }
 
         /// <summary>
-        /// The executable's directory is found by cutting at the last backslash, so the settings
-        /// file sits next to the executable.
+        /// The settings file sits next to the executable.
         /// </summary>
-        protected String settingsFile = Path.Combine(Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf('\\')), "MapTo.xml");
+        protected String settingsFile = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "MapTo.xml");
 
         /// <summary>
         /// Fills every setting with built-in defaults. Load later overwrites whatever is present in
@@ -704,7 +703,7 @@ namespace MapTo
             // depend on the scale.
             Point center = new Point(form.Width / 2 + form.ScrollPosition.X, form.Height / 2 + form.ScrollPosition.Y);
             PointF position = form.settings.GetProdScale().ClientLocationToWGS84(center);
-            String stateFile = Path.Combine(Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf('\\')), "MapTo_state.xml");
+            String stateFile = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "MapTo_state.xml");
             try
             {
                 fs = File.Open(stateFile, FileMode.Create);
@@ -770,7 +769,7 @@ namespace MapTo
             FileStream fs = null;
             XmlReader reader = null;
             Point center = new Point(474400, 7160833);
-            String stateFile = Path.Combine(Application.ExecutablePath.Substring(0, Application.ExecutablePath.LastIndexOf('\\')), "MapTo_state.xml");
+            String stateFile = Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), "MapTo_state.xml");
             try
             {
                 fs = File.Open(stateFile, FileMode.Open);

@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Collections.Generic;
 
@@ -6,7 +7,8 @@ namespace MapTo
     /// <summary>
     /// A MapTo representation of a GPX track.
     /// </summary>
-    public class Track
+    [Serializable]
+    public class Track : System.ICloneable
     {
         #region Static Fields
 
@@ -24,7 +26,8 @@ namespace MapTo
         private double maxLatF;
         private double minLonF;
         private double maxLonF;
-        private List<MapPoint> trkpts;
+        private PointList trkpts;
+        [NonSerialized]
         private Graphics tileGraphics;
 
         #endregion
@@ -41,7 +44,15 @@ namespace MapTo
             this.TrackDesc = "";
             this.TrackColor = Color.FromName("Blue");
             this.TrackHidden = false;
-            this.trkpts = new List<MapPoint>();
+            this.trkpts = new PointList();
+        }
+
+        /// <summary>
+        /// A new track with the given ID.
+        /// </summary>
+        public Track(int id) : this()
+        {
+            this.ID = id;
         }
 
         #endregion
@@ -52,10 +63,34 @@ namespace MapTo
         public string TrackDesc { get; set; }
         public Color TrackColor { get; set; }
         public bool TrackHidden { get; set; }
+        public int ID { get; set; }
+        /// <summary>
+        /// The points in whole-map pixels, made by BuildScreenTrack.
+        /// </summary>
+        public Point[] ScreenPoints { get; set; }
+
+        /// <summary>
+        /// The same value as TrackColor.
+        /// </summary>
+        public Color Color
+        {
+            get { return TrackColor; }
+            set { TrackColor = value; }
+        }
+
+        /// <summary>
+        /// The inverse of TrackHidden.
+        /// </summary>
+        public bool Visible
+        {
+            get { return !TrackHidden; }
+            set { TrackHidden = !value; }
+        }
+
         /// <summary>
         /// This returns the live list, so changes to it change the track.
         /// </summary>
-        public List<MapPoint> Points
+        public PointList Points
         {
             get { return trkpts; }
         }
@@ -84,6 +119,45 @@ namespace MapTo
         public void Add(MapPoint trkpt)
         {
             trkpts.Add(trkpt);
+        }
+
+        /// <summary>
+        /// Converts every point to whole-map pixels of the given scale.
+        /// </summary>
+        public void BuildScreenTrack(ProdScale scale)
+        {
+            Point[] points = new Point[trkpts.Count];
+            for (int i = 0; i < trkpts.Count; i++)
+            {
+                points[i] = scale.ToScreen(trkpts[i].Pt);
+            }
+            ScreenPoints = points;
+        }
+
+        /// <summary>
+        /// The kind shown in menus and lists.
+        /// </summary>
+        public virtual string GetTypeAsString()
+        {
+            return "Track";
+        }
+
+        /// <summary>
+        /// A copy of the same type, with its own cloned points.
+        /// </summary>
+        public object Clone()
+        {
+            Track copy = (Track)this.MemberwiseClone();
+            copy.trkpts = new PointList();
+            foreach (MapPoint p in trkpts)
+            {
+                copy.trkpts.Add((MapPoint)p.Clone());
+            }
+            if (ScreenPoints != null)
+            {
+                copy.ScreenPoints = (Point[])ScreenPoints.Clone();
+            }
+            return copy;
         }
 
         #endregion

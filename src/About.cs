@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace MapTo
+{
+    public partial class About : Form
+    {
+    }
+}

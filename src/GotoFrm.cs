@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace MapTo
+{
+    public partial class GotoFrm : Form
+    {
+        public GotoFrm(MapForm form)
+        {
+        }
+    }
+}

@@ -1,0 +1,14 @@
+#!/bin/bash
+# Builds MapTo and the stand-ins, starts the stand-in server (stubs/), points http_proxy at it,
+# runs MapTo with mono and stops the server when MapTo ends.
+set -e
+cd "$(dirname "$0")"
+ROOT=$(pwd)
+PORT=${STUB_PORT:-8765}
+dotnet build src -o "$ROOT/build/app" -v q -nologo >/dev/null
+dotnet build stubs/StubServer -o "$ROOT/build/stubs" -v q -nologo >/dev/null
+mono "$ROOT/build/stubs/StubServer.exe" "$PORT" "$ROOT/stubs" > "$ROOT/stubs/server.log" 2>&1 &
+SERVER=$!
+trap 'kill $SERVER 2>/dev/null' EXIT
+export http_proxy=http://127.0.0.1:$PORT/
+mono "$ROOT/build/app/MapTo.exe" "$@"
