@@ -587,6 +587,16 @@ namespace MapTo
                 }
                 String serviceName = reader.GetAttribute("MapService");
                 MapService.PIC_SERVICES currentService = (MapService.PIC_SERVICES)Enum.Parse(typeof(MapService.PIC_SERVICES), serviceName, true);
+                // The layers drawn over the map, a comma-separated list of LAYER_SERVICES names.
+                List<MapService.LAYER_SERVICES> currentLayers = new List<MapService.LAYER_SERVICES>();
+                String layersValue = reader.GetAttribute("LayerServices");
+                if (!String.IsNullOrEmpty(layersValue))
+                {
+                    foreach (String layer in layersValue.Split(','))
+                    {
+                        currentLayers.Add((MapService.LAYER_SERVICES)Enum.Parse(typeof(MapService.LAYER_SERVICES), layer, true));
+                    }
+                }
 
                 reader.ReadToFollowing("Scales");
                 XmlReader scalesReader = reader.ReadSubtree();
@@ -670,6 +680,7 @@ namespace MapTo
                 FetchMap.MapProducer = (MapProducer.PRODUCERS)Enum.Parse(typeof(MapProducer.PRODUCERS), producerName, true);
                 FetchMap.AutoFetch = autoFetch;
                 FetchMap.CurrentMapService = currentService;
+                FetchMap.CurrentLayerServices = currentLayers;
             }
             catch (Exception ex)
             {
@@ -841,6 +852,7 @@ namespace MapTo
                 writer.WriteAttributeString("MapProducer", FetchMap.MapProducer.ToString().ToLower());
                 writer.WriteAttributeString("AutoFetch", FetchMap.AutoFetch.ToString());
                 writer.WriteAttributeString("MapService", FetchMap.CurrentMapService.ToString());
+                writer.WriteAttributeString("LayerServices", String.Join(",", FetchMap.CurrentLayerServices));
                 writer.WriteEndElement();
                 writer.WriteWhitespace("\n");
                 writer.WriteStartElement("Scales");

@@ -5,7 +5,7 @@
 // - routes: http://gpx.geotags.com/cgi-bin/gpx.cgi?saddr=..&daddr=..&gpx=TRK|RTE, a GPX of points along
 //   the straight line between two positions, or at a town of stubs/towns.txt for "street,city,finland";
 // - geocache pages: any address with wp=CODE, from stubs/pages/CODE.html, else 404.
-// Usage: mono StubServer.exe PORT STUBS_FOLDER
+// Usage: mono StubServer.exe PORT STUBS_FOLDER (tests call StubServer.Start in their own process)
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -17,22 +17,36 @@ using System.Net.Sockets;
 using System.Text;
 using System.Threading;
 
-class StubServer
+public class StubServer
 {
     static string stubsDir;
 
     static void Main(string[] args)
     {
-        int port = int.Parse(args[0]);
-        stubsDir = args[1];
+        int port = Start(int.Parse(args[0]), args[1]);
+        Console.WriteLine("Stand-in server on 127.0.0.1:" + port);
+        Thread.Sleep(Timeout.Infinite);
+    }
+
+    /// <summary>
+    /// Listens on 127.0.0.1 (port 0: any free port) in a background thread; returns the port.
+    /// </summary>
+    public static int Start(int port, string dir)
+    {
+        stubsDir = dir;
         TcpListener listener = new TcpListener(IPAddress.Loopback, port);
         listener.Start();
-        Console.WriteLine("Stand-in server on 127.0.0.1:" + port);
-        while (true)
+        Thread accept = new Thread(() =>
         {
-            TcpClient client = listener.AcceptTcpClient();
-            new Thread(() => Serve(client)).Start();
-        }
+            while (true)
+            {
+                TcpClient client = listener.AcceptTcpClient();
+                new Thread(() => Serve(client)) { IsBackground = true }.Start();
+            }
+        });
+        accept.IsBackground = true;
+        accept.Start();
+        return ((IPEndPoint)listener.LocalEndpoint).Port;
     }
 
     static void Serve(TcpClient client)
