@@ -1525,6 +1525,8 @@ namespace MapTo
 						return;				
 					}
 					MyTracks.RemoveAt(curr-1);
+					BuildGraphs(true);
+					DrawMapobjects();
 				}	
 			}
 		}

@@ -1,15 +1,57 @@
+using System;
+using System.Diagnostics;
+using System.Drawing;
 using System.Windows.Forms;
 
 namespace MapTo
 {
-    public partial class Splash : Form
+    /// <summary>
+    /// A small borderless window beside a waypoint pin with the waypoint's text and link. One
+    /// window is reused.
+    /// </summary>
+    public partial class Splash : System.Windows.Forms.Form
     {
+        private static Splash splash;
+
+        public Splash()
+        {
+            InitializeComponent();
+        }
+
+        protected override bool ShowWithoutActivation
+        {
+            get { return true; }
+        }
+
         public static void ShowSplash(Form owner, string text, string link, string linkText, int x, int y)
         {
+            if (splash == null || splash.IsDisposed)
+            {
+                splash = new Splash();
+            }
+            splash.lblText.Text = text;
+            splash.llLink.Visible = !String.IsNullOrEmpty(link);
+            splash.llLink.Text = String.IsNullOrEmpty(linkText) ? link : linkText;
+            splash.llLink.Tag = link;
+            splash.Location = new Point(x, y);
+            if (!splash.Visible)
+            {
+                splash.Show(owner);
+            }
+            splash.Location = new Point(x, y);
         }
 
         public static void CloseSplash()
         {
+            if (splash != null && !splash.IsDisposed && splash.Visible)
+            {
+                splash.Hide();
+            }
+        }
+
+        private void OnLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        {
+            Process.Start((string)llLink.Tag);
         }
     }
 }
