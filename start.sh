@@ -11,4 +11,6 @@ mono "$ROOT/build/stubs/StubServer.exe" "$PORT" "$ROOT/stubs" > "$ROOT/stubs/ser
 SERVER=$!
 trap 'kill $SERVER 2>/dev/null' EXIT
 export http_proxy=http://127.0.0.1:$PORT/
+# The browser stand-in answers Process.Start with an address (xdg-open under Mono).
+export PATH="$ROOT/stubs:$PATH"
 mono "$ROOT/build/app/MapTo.exe" "$@"

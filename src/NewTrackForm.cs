@@ -156,6 +156,8 @@ namespace MapTo
 			{
 				if( p1 != null )
 					p.CalcDistances( p1 );
+				else
+					p.Distance = p.CumulativeDistance = 0;
 				var item = new ListViewItem( ( lvPoints.Items.Count + 1 ).ToString() );
 				item.SubItems.Add( p.Y.ToString() );
 				item.SubItems.Add( p.X.ToString() );

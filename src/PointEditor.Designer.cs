@@ -683,6 +683,7 @@ namespace MapTo
             this.label4.Size = new System.Drawing.Size(18, 13);
             this.label4.TabIndex = 0;
             this.label4.Text = "ID";
+            this.label4.Click += new System.EventHandler(this.OnGotoGeocacheHome);
             // 
             // tabPage4
             // 
@@ -712,6 +713,7 @@ namespace MapTo
             this.btnFetchDesc.TabIndex = 4;
             this.btnFetchDesc.Text = "Fetch this data from Geocaching";
             this.btnFetchDesc.UseVisualStyleBackColor = true;
+            this.btnFetchDesc.Click += new System.EventHandler(this.OnFetchGeoData);
             // 
             // cbShortDescIsHtml
             // 
@@ -744,6 +746,7 @@ namespace MapTo
             this.cbEncypted.TabIndex = 2;
             this.cbEncypted.Text = "Encrypted";
             this.cbEncypted.UseVisualStyleBackColor = true;
+            this.cbEncypted.CheckedChanged += new System.EventHandler(this.OnROT13);
             // 
             // tbLongDesc
             // 
