@@ -355,58 +355,42 @@ namespace MapTo
 		}
 
 		/// <summary>
-		/// The tile under a point of the form, and the event's location made relative to it. Mono
-		/// hands the mouse input of the disabled MapObjects overlay to the form, so the form hands
-		/// it on to the tile, as Windows would have delivered it.
+		/// Hands a mouse event of the form on to the tile under the pointer, with the location made
+		/// relative to that tile, and tells whether there was one. Mono hands the mouse input of the
+		/// disabled MapObjects overlay to the form; Windows delivers it to the tile.
 		/// </summary>
-		private MapPictureBox TileUnderMouse(MouseEventArgs e, out MouseEventArgs tileArgs)
+		private bool HandToTile(MouseEventArgs e, MouseEventHandler handler)
 		{
 			MapPictureBox tile = FindMapBoxAtPoint(e.Location);
-			tileArgs = null;
-			if (tile != null) {
-				tileArgs = new MouseEventArgs(e.Button, e.Clicks, e.X - tile.Left, e.Y - tile.Top, e.Delta);
+			if (tile == null) {
+				return false;
 			}
-			return tile;
+			handler(tile, new MouseEventArgs(e.Button, e.Clicks, e.X - tile.Left, e.Y - tile.Top, e.Delta));
+			return true;
 		}
 
 		protected override void OnMouseDown(MouseEventArgs e)
 		{
-			MouseEventArgs tileArgs;
-			MapPictureBox tile = TileUnderMouse(e, out tileArgs);
 			base.OnMouseDown(e);
-			if (tile != null) {
-				OnMouseDown(tile, tileArgs);
-			}
+			HandToTile(e, OnMouseDown);
 		}
 
 		protected override void OnMouseUp(MouseEventArgs e)
 		{
-			MouseEventArgs tileArgs;
-			MapPictureBox tile = TileUnderMouse(e, out tileArgs);
 			base.OnMouseUp(e);
-			if (tile != null) {
-				OnMouseUp(tile, tileArgs);
-			}
+			HandToTile(e, OnMouseUp);
 		}
 
 		protected override void OnMouseMove(MouseEventArgs e)
 		{
-			MouseEventArgs tileArgs;
-			MapPictureBox tile = TileUnderMouse(e, out tileArgs);
-			if (tile != null) {
-				OnMouseMove(tile, tileArgs);
-			} else {
+			if (!HandToTile(e, OnMouseMove)) {
 				base.OnMouseMove(e);
 			}
 		}
 
 		protected override void OnMouseClick(MouseEventArgs e)
 		{
-			MouseEventArgs tileArgs;
-			MapPictureBox tile = TileUnderMouse(e, out tileArgs);
-			if (tile != null) {
-				OnMouseClick(tile, tileArgs);
-			} else {
+			if (!HandToTile(e, OnMouseClick)) {
 				base.OnMouseClick(e);
 			}
 		}
