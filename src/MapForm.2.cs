@@ -139,6 +139,19 @@ namespace MapTo
             control = owner;
         }
 
+        /// <summary>
+        /// Moves points from whole-map pixels into this control's client coordinates. This is done
+        /// by hand, since libgdiplus (Mono) does not implement Graphics.TransformPoints.
+        /// </summary>
+        private void ToClient(Point[] points)
+        {
+            MapForm p = (MapForm)control.Parent;
+            for (int i = 0; i < points.Length; i++)
+            {
+                points[i].Offset(-(control.Location.X + p.ScrollPosition.X), -(control.Location.Y + p.ScrollPosition.Y));
+            }
+        }
+
         public void DrawAll(Graphics myg)
         {
             DrawTracks(myg);
@@ -196,11 +209,9 @@ namespace MapTo
             Point[] track = new Point[points.Length];
             points.CopyTo(track, 0);
 
-            // The translation is applied to a copy of the points so that the caller's screen
-            // points stay as they were. The transform is then reset for the drawing that follows.
-            myg.TranslateTransform(control.Location.X + p.ScrollPosition.X, control.Location.Y + p.ScrollPosition.Y);
-            myg.TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.World, System.Drawing.Drawing2D.CoordinateSpace.Page, track);
-            myg.ResetTransform();
+            // The offset is applied to a copy of the points so that the caller's screen points
+            // stay as they were.
+            ToClient(track);
 
             int width = (int)p.settings.Track.Width;
 
@@ -301,8 +312,6 @@ namespace MapTo
                     MyMeasures.CopyTo(ShowMeasures);
                 }
 
-                myg.TranslateTransform(control.Location.X + p.ScrollPosition.X, control.Location.Y + p.ScrollPosition.Y);
-
                 Point[] points = new Point[p.MyMeasuresScreen.Count * 2 + lastPoints];
                 Int32 i = 0;
                 foreach (Measure m in ShowMeasures)
@@ -316,8 +325,7 @@ namespace MapTo
                     i += 2;
                 }
 
-                myg.TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.World, System.Drawing.Drawing2D.CoordinateSpace.Page, points);
-                myg.ResetTransform();
+                ToClient(points);
 
                 i = 0;
                 foreach (Point new_pt in points)
@@ -407,11 +415,7 @@ namespace MapTo
                 Point[] trackPts = new Point[track.Length];
                 track.CopyTo(trackPts, 0);
 
-                myg.TranslateTransform(control.Location.X + p.ScrollPosition.X, control.Location.Y + p.ScrollPosition.Y);
-
-                myg.TransformPoints(System.Drawing.Drawing2D.CoordinateSpace.World, System.Drawing.Drawing2D.CoordinateSpace.Page, trackPts);
-
-                myg.ResetTransform();
+                ToClient(trackPts);
 
                 int width = (int)p.settings.Track.Width;
 

@@ -203,4 +203,34 @@ public class GpxTests
             form.Close();
         }
     }
+
+    [Fact]
+    public void TracksAreDrawnWhereTheyLieInTheirColour()
+    {
+        using (TestEnv env = new TestEnv())
+        {
+            env.SaveProgramSettings();
+            MapForm form = new MapForm(new string[0]);
+            form.Show();
+            Application.DoEvents();
+            form.settings.SetScale("1:8000");
+            form.GotoMapPosition(new Point(385500, 6672500), false);
+            Track walk = Sample()[0];
+            form.GetMyTracks().Add(walk);
+            form.BuildGraphs(true);
+            using (Bitmap bm = new Bitmap(form.MapObjects.Width, form.MapObjects.Height))
+            using (Graphics g = Graphics.FromImage(bm))
+            {
+                new MapToDraw(form.MapObjects).DrawTracks(g);
+                // Halfway along the first leg, in the overlay's own coordinates.
+                Point a = walk.ScreenPoints[0], b = walk.ScreenPoints[1];
+                Point mid = new Point((a.X + b.X) / 2 - form.ScrollPosition.X - form.MapObjects.Left, (a.Y + b.Y) / 2 - form.ScrollPosition.Y - form.MapObjects.Top);
+                Color c = bm.GetPixel(mid.X, mid.Y);
+                Assert.Equal(form.settings.Track.Opacity, c.A);
+                Assert.True(c.R > c.B);
+                Assert.Equal(0, bm.GetPixel(mid.X, mid.Y + 40).A);
+            }
+            form.Close();
+        }
+    }
 }
