@@ -11,11 +11,9 @@ mono "$ROOT/build/stubs/StubServer.exe" "$PORT" "$ROOT/stubs" > "$ROOT/stubs/ser
 SERVER=$!
 trap 'kill $SERVER 2>/dev/null' EXIT
 export http_proxy=http://127.0.0.1:$PORT/
-# The browser stand-in answers Process.Start with an address (xdg-open under Mono).
-export PATH="$ROOT/stubs:$PATH"
 # MapForm.OpenBrowser takes the browser from HKEY_CLASSES_ROOT\HTTP\shell\open\command, which Mono
 # keeps in files; it lowercases the value and cuts it after ".exe", hence a lowercase .exe link.
-ln -sf "$ROOT/stubs/xdg-open" /tmp/mapto-browser.exe
+ln -sf "$ROOT/stubs/browser" /tmp/mapto-browser.exe
 REG=/etc/mono/registry/ClassesRoot/http/shell/open/command
 mkdir -p "$REG"
 printf '<values>\n<value name=""\ntype="string">&quot;/tmp/mapto-browser.exe&quot; &quot;%%1&quot;</value>\n</values>\n' > "$REG/values.xml"

@@ -463,10 +463,9 @@ namespace MapTo
             MapPoint mp = new MapPoint(p, pointType, segment);
 
 
-            // Steps past the waypoint element before field reading. ReadGPXFields then continues
-            // from there with its own Read calls.
-            wptReader.Read();//First element
-
+            // The reader still stands on the waypoint element: the first Read of ReadGPXFields
+            // moves to its first child, so a field written without white space before it is read
+            // too.
             mp.ReadGPXFields(wptReader);
 
             return mp;

@@ -221,7 +221,7 @@ namespace MapTo
                 // https.
                 if (tbUrl.Text.ToUpper().StartsWith("HTTP"))
                 {
-                    Process.Start(tbUrl.Text);
+                    mapForm.OpenBrowser(tbUrl.Text);
                 }
             }
         }
@@ -502,7 +502,7 @@ namespace MapTo
         private void OnGotoGeocacheHome(object sender, EventArgs e)
         {
             // The point name is used as the cache waypoint code in the page address.
-            Process.Start("http://www.geocaching.com/seek/cache_details.aspx?wp=" + tbName.Text);
+            mapForm.OpenBrowser("http://www.geocaching.com/seek/cache_details.aspx?wp=" + tbName.Text);
         }
 
 

@@ -43,7 +43,6 @@ namespace MapTo
             // llLink
             // 
             this.llLink.AutoSize = true;
-            this.llLink.Dock = System.Windows.Forms.DockStyle.Bottom;
             this.llLink.Name = "llLink";
             this.llLink.TabIndex = 1;
             this.llLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnLinkClicked);
@@ -52,14 +51,11 @@ namespace MapTo
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
-            this.AutoSize = true;
-            this.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
             this.BackColor = System.Drawing.SystemColors.Info;
             this.Controls.Add(this.lblText);
             this.Controls.Add(this.llLink);
             this.FormBorderStyle = System.Windows.Forms.FormBorderStyle.None;
             this.Name = "Splash";
-            this.Padding = new System.Windows.Forms.Padding(4);
             this.ShowInTaskbar = false;
             this.StartPosition = System.Windows.Forms.FormStartPosition.Manual;
             this.TopMost = true;

@@ -1,13 +1,12 @@
 using System;
-using System.Diagnostics;
 using System.Drawing;
 using System.Windows.Forms;
 
 namespace MapTo
 {
     /// <summary>
-    /// A small borderless window beside a waypoint pin with the waypoint's text and link. One
-    /// window is reused.
+    /// A small borderless window beside a waypoint pin with the waypoint's text and link, which
+    /// opens in the browser that MapForm.OpenBrowser finds. One window is reused.
     /// </summary>
     public partial class Splash : System.Windows.Forms.Form
     {
@@ -30,9 +29,13 @@ namespace MapTo
                 splash = new Splash();
             }
             splash.lblText.Text = text;
-            splash.llLink.Visible = !String.IsNullOrEmpty(link);
+            bool hasLink = !String.IsNullOrEmpty(link);
+            splash.llLink.Visible = hasLink;
             splash.llLink.Text = String.IsNullOrEmpty(linkText) ? link : linkText;
             splash.llLink.Tag = link;
+            splash.llLink.Location = new Point(splash.lblText.Left, splash.lblText.Bottom + 4);
+            Control last = hasLink ? (Control)splash.llLink : splash.lblText;
+            splash.ClientSize = new Size(Math.Max(splash.lblText.Right, last.Right) + 4, last.Bottom + 4);
             splash.Location = new Point(x, y);
             if (!splash.Visible)
             {
@@ -51,7 +54,7 @@ namespace MapTo
 
         private void OnLinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            Process.Start((string)llLink.Tag);
+            ((MapForm)Owner).OpenBrowser((string)llLink.Tag);
         }
     }
 }

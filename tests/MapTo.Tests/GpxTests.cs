@@ -118,6 +118,13 @@ public class GpxTests
             Assert.Equal("http://example.org/GC12345", p.Link);
             Assert.Equal(new MapTo.Convert().WGS84_to_ETRSTM35FIN(60.1699, 24.9384), p.Pt);
 
+            string compact = Path.Combine(env.Dir, "compact.gpx");
+            File.WriteAllText(compact, "<?xml version=\"1.0\"?><gpx xmlns=\"http://www.topografix.com/GPX/1/1\" version=\"1.1\">" +
+                "<wpt lat=\"60.1699\" lon=\"24.9384\"><name>Station</name><desc>Main</desc></wpt></gpx>");
+            MapPoint station = Read(compact, env.Settings).Single().Points.Single();
+            Assert.Equal("Station", station.Name);
+            Assert.Equal("Main", station.Desc);
+
             string notGpx = Path.Combine(env.Dir, "notes.gpx");
             File.WriteAllText(notGpx, "just some text");
             Assert.ThrowsAny<XmlException>(() => Read(notGpx, env.Settings));

@@ -183,4 +183,73 @@ public class ToolTests
         Assert.Equal("Version 1.0.0.0", ((Label)TestEnv.Field(about, "lblVersion")).Text);
         Assert.Equal("Copyright ©  2010", ((Label)TestEnv.Field(about, "lblCopyright")).Text);
     }
+
+    /// <summary>
+    /// Registers a browser that writes the addresses it is handed to a file, as the start command
+    /// registers the stand-in, and gives that file; the registry value is put back when disposed.
+    /// </summary>
+    sealed class TestBrowser : IDisposable
+    {
+        const string Key = @"HTTP\shell\open\command";
+        readonly object kept;
+        public readonly string Log;
+
+        public TestBrowser(TestEnv env)
+        {
+            string browser = Path.Combine(env.Dir, "browser.exe");
+            Log = Path.Combine(env.Dir, "browser.log");
+            File.WriteAllText(browser, "#!/bin/bash\necho \"$@\" >> " + Log + "\n");
+            System.Diagnostics.Process.Start("chmod", "+x " + browser).WaitForExit();
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(Key))
+            {
+                kept = key.GetValue(null);
+                key.SetValue(null, "\"" + browser + "\" \"%1\"");
+            }
+        }
+
+        public string Next()
+        {
+            Assert.True(Stub.WaitFor(() => File.Exists(Log), 10));
+            Stub.WaitFor(() => false, 1);
+            string text = File.ReadAllText(Log).Trim();
+            File.Delete(Log);
+            return text;
+        }
+
+        public void Dispose()
+        {
+            using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.ClassesRoot.CreateSubKey(Key))
+            {
+                if (kept != null)
+                    key.SetValue(null, kept);
+                else
+                    key.DeleteValue("", false);
+            }
+        }
+    }
+
+    [Fact]
+    public void PositionLinksAndGeocacheAddressesGoToTheBrowser()
+    {
+        using (TestEnv env = new TestEnv())
+        using (TestBrowser browser = new TestBrowser(env))
+        {
+            MapForm form = OpenForm(env, new Size(600, 400));
+            TestEnv.Call(form, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 300, 200, 0));
+            Point clicked = form.settings.GetProdScale().ClientLocationToMapLocation(new Point(form.ScrollPosition.X + 300, form.ScrollPosition.Y + 200));
+            PointF wgs = new MapTo.Convert().ETRSTM35FINxy_to_WGS84(clicked);
+            TestEnv.Call(form, "OnGotoGoogle", form, EventArgs.Empty);
+            Assert.EndsWith("&ll=" + wgs.Y.ToString(G.nfi) + "," + wgs.X.ToString(G.nfi), browser.Next());
+            TestEnv.Call(form, "OnClickNLS", form, EventArgs.Empty);
+            Assert.Contains("&e=" + clicked.X + "&n=" + clicked.Y + "&scale=8000", browser.Next());
+
+            PointEditor editor = new PointEditor();
+            editor.Init(form);
+            editor.tbName.Text = "GC1TEST";
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)
+                .Invoke(TestEnv.Field(editor, "label4"), new object[] { EventArgs.Empty });
+            Assert.Equal("http://www.geocaching.com/seek/cache_details.aspx?wp=GC1TEST", browser.Next());
+            form.Close();
+        }
+    }
 }
