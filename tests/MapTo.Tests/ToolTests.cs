@@ -238,6 +238,8 @@ public class ToolTests
             TestEnv.Call(form, "OnMouseDown", new MouseEventArgs(MouseButtons.Right, 1, 300, 200, 0));
             Point clicked = form.settings.GetProdScale().ClientLocationToMapLocation(new Point(form.ScrollPosition.X + 300, form.ScrollPosition.Y + 200));
             PointF wgs = new MapTo.Convert().ETRSTM35FINxy_to_WGS84(clicked);
+            TestEnv.Call(form, "copyToClipboardToolStripMenuItem_Click", form, EventArgs.Empty);
+            Assert.Equal(clicked.Y + " " + clicked.X, Clipboard.GetText());
             TestEnv.Call(form, "OnGotoGoogle", form, EventArgs.Empty);
             Assert.EndsWith("&ll=" + wgs.Y.ToString(G.nfi) + "," + wgs.X.ToString(G.nfi), browser.Next());
             TestEnv.Call(form, "OnClickNLS", form, EventArgs.Empty);
