@@ -102,11 +102,6 @@ namespace MapTo
 
         public void SetFetchMapText(string text)
         {
-            if (InvokeRequired)
-            {
-                Invoke(new FetchMap.SetFetchMapText(SetFetchMapText), new object[] { text });
-                return;
-            }
             TextBox log = GetFetchMapLog();
             if (log != null)
                 log.AppendText(text);

@@ -54,8 +54,8 @@ namespace MapTo
         }
 
         /// <summary>
-        /// Finds the west edge of the fetcher's tile that holds X 0, which is at or west of 0, and
-        /// keeps it in MapOffsetX.
+        /// Finds the west edge of the fetcher's tile that holds X MapOffsetX (0 once Normalize has
+        /// cleared it), which is at or west of that X, and keeps it in MapOffsetX.
         /// </summary>
         public int CalcMapXOffset(FetchMap fetcher)
         {

@@ -41,7 +41,6 @@ namespace MapTo
             {
                 splash.Show(owner);
             }
-            splash.Location = new Point(x, y);
         }
 
         public static void CloseSplash()

@@ -153,10 +153,6 @@ namespace MapTo
             {
                 copy.trkpts.Add((MapPoint)p.Clone());
             }
-            if (ScreenPoints != null)
-            {
-                copy.ScreenPoints = (Point[])ScreenPoints.Clone();
-            }
             return copy;
         }
 
