@@ -14,7 +14,9 @@ export http_proxy=http://127.0.0.1:$PORT/
 # MapForm.OpenBrowser takes the browser from HKEY_CLASSES_ROOT\HTTP\shell\open\command, which Mono
 # keeps in files; it lowercases the value and cuts it after ".exe", hence a lowercase .exe link.
 ln -sf "$ROOT/stubs/browser" /tmp/mapto-browser.exe
-REG=/etc/mono/registry/ClassesRoot/http/shell/open/command
+# Mono reads HKEY_CLASSES_ROOT from MONO_REGISTRY_PATH, so the registration stays under build/.
+export MONO_REGISTRY_PATH="$ROOT/build/registry"
+REG=$MONO_REGISTRY_PATH/ClassesRoot/http/shell/open/command
 mkdir -p "$REG"
 printf '<values>\n<value name=""\ntype="string">&quot;/tmp/mapto-browser.exe&quot; &quot;%%1&quot;</value>\n</values>\n' > "$REG/values.xml"
 mono "$ROOT/build/app/MapTo.exe" "$@"

@@ -184,10 +184,11 @@ namespace MapTo
                 segment = p.Segment;
             }
 
-            // With no points no trkseg was ever opened, so this call closes trk instead and the
-            // next one fails.
-            writer.WriteEndElement();  // needed for trkseg
-            writer.WriteWhitespace("\n");
+            if (segment != -1)
+            {
+                writer.WriteEndElement();  // needed for trkseg
+                writer.WriteWhitespace("\n");
+            }
 
             writer.WriteEndElement();  // needed for trk
             writer.WriteWhitespace("\n");

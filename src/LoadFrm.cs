@@ -30,6 +30,8 @@ namespace MapTo
                 ListBoxItem item = new ListBoxItem(track.GetTypeAsString() + ": " + track.TrackName + " (" + track.Points.Count + ")", track);
                 clbTracks.Items.Add(item, true);
             }
+            // Mono draws an item added to a shown list before its check is set.
+            clbTracks.Invalidate();
         }
 
         /// <summary>

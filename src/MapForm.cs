@@ -828,6 +828,7 @@ namespace MapTo
 			Control mapBox = FindMapBoxAtPoint(pt);
 			if(mapBox is MapPictureBox){
 				((MapPictureBox)mapBox).ReloadTile();
+				this.Invalidate(mapBox.Bounds, true);
 			}
 		}
 		

@@ -45,6 +45,7 @@ namespace MapTo
             this.llLink.AutoSize = true;
             this.llLink.Name = "llLink";
             this.llLink.TabIndex = 1;
+            this.llLink.UseMnemonic = false;
             this.llLink.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.OnLinkClicked);
             // 
             // Splash

@@ -176,7 +176,8 @@ namespace MapTo
 			if( p == null )
 				return;
 			PointEditFrm details = new PointEditFrm( mapForm );
-			details.SetPoint( p );
+			// The editor's coordinate formats are filled when it loads, so the point is set once shown.
+			details.Shown += delegate { details.SetPoint( p ); };
 			details.ShowDialog( this );
 		}
 

@@ -113,6 +113,16 @@ public class EditTests
             Assert.Equal(3, editor.MyTrack.Points.Count);
 
             editor.SetSelection(1);
+            // The row's double-click opens the point's details with its coordinates.
+            string[] shown = null;
+            ToolTests.Answer<PointEditFrm>(d =>
+            {
+                shown = new[] { ((TextBox)TestEnv.Field(d.pointEditor, "tbEtrsLat")).Text, ((TextBox)TestEnv.Field(d.pointEditor, "tbWGSLat")).Text };
+                d.Close();
+            });
+            TestEnv.Call(editor, "OnPointDetails", editor, EventArgs.Empty);
+            Assert.Equal("6672000", shown[0]);
+            Assert.StartsWith("60°", shown[1]);
             Point target = form.settings.GetProdScale().ToScreen(new Point(386000, 6673000));
             editor.MovePoint(target);
             Assert.InRange(editor.GetSelectedPoint().Y - 6673000, -2, 2);

@@ -41,6 +41,18 @@ public class FetchTests
             tile.Image = null;
             TestEnv.Call(form, "OnReloadTile", TestEnv.Field(form, "reloadTileToolStripMenuItem"), EventArgs.Empty);
             Assert.Equal(Terrain, ((Bitmap)tile.Image).GetPixel(128, 128).ToArgb());
+
+            // With its file gone, the tile shows blank on the screen, over the old image.
+            Stub.WaitFor(() => false, 1);
+            File.Delete(tile.ImageFileName);
+            TestEnv.Call(form, "OnReloadTile", TestEnv.Field(form, "reloadTileToolStripMenuItem"), EventArgs.Empty);
+            Stub.WaitFor(() => false, 1);
+            using (Bitmap shown = new Bitmap(1, 1))
+            {
+                using (Graphics g = Graphics.FromImage(shown))
+                    g.CopyFromScreen(form.PointToScreen(new Point(300, 200)), Point.Empty, new Size(1, 1));
+                Assert.Equal(Color.White.ToArgb(), shown.GetPixel(0, 0).ToArgb());
+            }
             form.Close();
         }
     }

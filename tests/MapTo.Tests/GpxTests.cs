@@ -47,13 +47,32 @@ public class GpxTests
     {
         TrackList tracks = Sample();
         LoadFrm form = new LoadFrm(null, MapProducer.PRODUCERS.pti);
+        // The window opens with the file dialog, which is cancelled; the collections are added
+        // while it is shown, as a second Add Files adds them, and are drawn checked.
+        // Mono's file dialog is a form of Windows Forms' own.
+        ToolTests.Answer<Form>(d => d.DialogResult = DialogResult.Cancel, d => d.GetType().Assembly == typeof(Form).Assembly);
+        form.Show();
+        Stub.WaitFor(() => false, 1);
         form.AddTracks(tracks);
         CheckedListBox list = (CheckedListBox)TestEnv.Field(form, "clbTracks");
+        Stub.WaitFor(() => false, 1);
+        Rectangle last = list.GetItemRectangle(2);
+        using (Bitmap screen = new Bitmap(last.Width, last.Height))
+        using (Bitmap drawn = new Bitmap(list.Width, list.Height))
+        {
+            using (Graphics g = Graphics.FromImage(screen))
+                g.CopyFromScreen(list.PointToScreen(last.Location), Point.Empty, last.Size);
+            list.DrawToBitmap(drawn, new Rectangle(Point.Empty, list.Size));
+            for (int x = 0; x < last.Height; x++)
+                for (int y = 0; y < last.Height; y++)
+                    Assert.Equal(drawn.GetPixel(last.X + x, last.Y + y), screen.GetPixel(x, y));
+        }
         Assert.Equal(new[] { "Track: Walk (3)", "Route: Drive (2)", "Waypoints: Spots (1)" }, list.Items.Cast<object>().Select(o => o.ToString()).ToArray());
         list.SetItemChecked(1, false);
         Assert.Equal(new Track[] { tracks[0], tracks[2] }, form.GetTracks().ToArray());
         form.ClearTracks();
         Assert.Empty(form.GetTracks());
+        form.Close();
     }
 
     [Fact]
@@ -87,13 +106,16 @@ public class GpxTests
     }
 
     [Fact]
-    public void RouteKeepsItsNameAndColourThroughAFile()
+    public void RouteKeepsItsNameAndColourThroughAFileBesideAnEmptyTrack()
     {
         using (TestEnv env = new TestEnv())
         {
             string file = Path.Combine(env.Dir, "route.gpx");
-            new GPXWriter().Save(MapProducer.PRODUCERS.pti, new List<Track> { Sample()[1] }, file);
-            Route route = (Route)Read(file, env.Settings).Single();
+            new GPXWriter().Save(MapProducer.PRODUCERS.pti, new List<Track> { new Track(3) { TrackName = "Empty" }, Sample()[1], Sample()[2] }, file);
+            TrackList read = Read(file, env.Settings);
+            // Waypoints read from a GPX file take the file's name.
+            Assert.Equal(new[] { "Track Empty", "Route Drive", "Waypoints route" }, read.Select(t => t.GetTypeAsString() + " " + t.TrackName).ToArray());
+            Route route = (Route)read[1];
             Assert.Equal("Drive", route.TrackName);
             Assert.Equal(Color.Red, route.Color);
             Assert.Equal(2, route.Points.Count);
@@ -202,7 +224,14 @@ public class GpxTests
             Assert.True(splash.Visible);
             Label text = (Label)TestEnv.Field(splash, "lblText");
             Assert.StartsWith("Cache Under a stone\n", text.Text);
-            Assert.Equal("Page", ((LinkLabel)TestEnv.Field(splash, "llLink")).Text);
+            LinkLabel link = (LinkLabel)TestEnv.Field(splash, "llLink");
+            Assert.Equal("Page", link.Text);
+            // Without link text the address is shown as it is, '&' and all.
+            wpts.Points[0].LinkText = null;
+            wpts.Points[0].Link = "http://www.geocaching.com/seek/cache_details.aspx?wp=GC1TEST&src=urllink";
+            TestEnv.Call(form, "ShowTooltip");
+            Assert.Equal(wpts.Points[0].Link, link.Text);
+            Assert.Equal(new Label { Font = link.Font, UseMnemonic = false, Text = link.Text }.PreferredWidth, link.PreferredWidth);
 
             form.mouseHoverPt = new Point(pin.X - form.ScrollPosition.X + 200, pin.Y - form.ScrollPosition.Y);
             TestEnv.Call(form, "ShowTooltip");

@@ -26,14 +26,15 @@ public class ToolTests
     }
 
     /// <summary>
-    /// Answers the next modal dialog of type T, from a timer that runs in its message loop.
+    /// Answers the next modal dialog of type T (that fits which, where given), from a timer that
+    /// runs in its message loop.
     /// </summary>
-    static void Answer<T>(Action<T> answer) where T : Form
+    internal static void Answer<T>(Action<T> answer, Func<T, bool> which = null) where T : Form
     {
         Timer timer = new Timer { Interval = 100 };
         timer.Tick += (s, e) =>
         {
-            T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+            T dialog = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible && (which == null || which(f)));
             if (dialog != null)
             {
                 timer.Stop();
