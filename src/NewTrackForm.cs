@@ -150,9 +150,18 @@ namespace MapTo
 
 		private void FillTrack()
 		{
+			FillTrack( lvPoints, NewTrack.Points, tbDist, tbNoPoints );
+		}
+
+		/// <summary>
+		/// Lists the points with the distance from the previous point and from the start, in km.
+		/// The track editor lists its points the same way.
+		/// </summary>
+		internal static void FillTrack( ListView lvPoints, List<MapPoint> points, TextBox tbDist, TextBox tbNoPoints )
+		{
 			lvPoints.Items.Clear();
 			MapPoint p1 = null;
-			foreach( var p in NewTrack.Points )
+			foreach( var p in points )
 			{
 				if( p1 != null )
 					p.CalcDistances( p1 );

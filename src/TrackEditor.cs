@@ -49,31 +49,9 @@ namespace MapTo
 			SetSelection( selected < lvPoints.Items.Count ? selected : -1 );
 		}
 
-		/// <summary>
-		/// Lists the points with the distance from the previous point and from the start, in km.
-		/// </summary>
 		private void FillList()
 		{
-			lvPoints.Items.Clear();
-			MapPoint prev = null;
-			foreach( MapPoint p in MyTrack.Points )
-			{
-				if( prev != null )
-					p.CalcDistances( prev );
-				else
-					p.Distance = p.CumulativeDistance = 0;
-				ListViewItem item = new ListViewItem( ( lvPoints.Items.Count + 1 ).ToString() );
-				item.SubItems.Add( p.Y.ToString() );
-				item.SubItems.Add( p.X.ToString() );
-				item.SubItems.Add( ( p.Distance / 1000.0 ).ToString( "0.##" ) );
-				item.SubItems.Add( ( p.CumulativeDistance / 1000.0 ).ToString( "0.##" ) );
-				item.SubItems.Add( p.Name );
-				item.SubItems.Add( p.Desc );
-				lvPoints.Items.Add( item );
-				prev = p;
-			}
-			tbDist.Text = prev != null ? ( prev.CumulativeDistance / 1000.0 ).ToString( "0.##" ) : "0";
-			tbNoPoints.Text = lvPoints.Items.Count.ToString();
+			NewTrackForm.FillTrack( lvPoints, MyTrack.Points, tbDist, tbNoPoints );
 		}
 
 		private void StoreUndo()
