@@ -15,8 +15,7 @@ namespace MapTo
         // WGS84
         private double e = 0.0818191915907441;       // First eccentricity of the WGS84 ellipsoid
         /// <summary>
-        /// a and b are in metres. a - b, about 21384.7, is the divisor in several of the grid
-        /// formulas.
+        /// a and b are in metres.
         /// </summary>
         private double a = 6378137;                  // Semi-major axis of WGS84 ellipsoid
         private double b = 6356752.3142381876676;    // Semi-minor axis of WGS84 ellipsoid
@@ -25,8 +24,8 @@ namespace MapTo
         /// </summary>
         private double n = 0.9996;                   // Scaling factor for UTM 
 
-        // Finland ETRS-GK27
-        private double e2 = 6356752.3142381876676;
+        // Finland ETRS-TM35FIN: e2 is the eccentricity squared, e * e.
+        private double e2 = 0.00669437999014;
         private double n2 = 0.9996;
 
         #endregion
@@ -45,8 +44,8 @@ namespace MapTo
             double A3;
             double A4;
 
-            // Longitude exactly +π gives zone 61.
-            int zone = (int)Math.Floor((LonRads + Math.PI) / (Math.PI / 30)) + 1;
+            // Longitude exactly +π belongs to zone 60, the last.
+            int zone = Math.Min(60, (int)Math.Floor((LonRads + Math.PI) / (Math.PI / 30)) + 1);
             double Lon0 = ((2 * Math.PI / 60) * zone) - Math.PI - (Math.PI / 60);
             ALon = LonRads - Lon0;
 
@@ -56,11 +55,11 @@ namespace MapTo
             double cLon = Math.Cos(ALon);
 
             double nu = n * a / Math.Pow((1 - eSqr * cLat * cLat), 0.5);
-            double psi = 1 - eSqr * (10 + 15 * eSqr + 21 * eSqr * eSqr) / 120;
-
-            // 500000 is the false easting, so the central meridian maps to x = 500000.
-            double x = n * a * (Math.Cos(LatRads) * Math.Sin(ALon) + Math.Sin(ALon) * Math.Cos(LatRads) * Math.Sin(ALon)) +
-                500000;
+            // psi is the meridian arc from the equator to the latitude, in metres.
+            double psi = a * ((1 - eSqr / 4 - 3 * eSqr * eSqr / 64 - 5 * Math.Pow(eSqr, 3) / 256) * LatRads
+                - (3 * eSqr / 8 + 3 * eSqr * eSqr / 32 + 45 * Math.Pow(eSqr, 3) / 1024) * Math.Sin(2 * LatRads)
+                + (15 * eSqr * eSqr / 256 + 45 * Math.Pow(eSqr, 3) / 1024) * Math.Sin(4 * LatRads)
+                - 35 * Math.Pow(eSqr, 3) / 3072 * Math.Sin(6 * LatRads));
 
             BLat = LatRads;
             A = ALon * Math.Cos(BLat);
@@ -68,13 +67,15 @@ namespace MapTo
             A2 = A * A;
             A3 = A * A * A;
             A4 = A * A * A * A;
+            double T = Math.Pow(Math.Tan(BLat), 2);
+            double C = ePrmSqr * Math.Cos(BLat) * Math.Cos(BLat);
 
-            double ye = Math.Pow(e, 8) * 435 / 1024 + ePrmSqr * ePrmSqr * 97 / 720 + ePrmSqr * ePrmSqr * ePrmSqr * 12 / 360;
-            double yn = (nu * Math.Sin(BLat) * (Math.Cos(BLat) * A + (Math.Cos(BLat) * Math.Cos(BLat) * Math.Cos(BLat)) *
-                (1 - Math.Sin(BLat) * Math.Sin(BLat) + ePrmSqr) * A3 / 6 + (Math.Cos(BLat) * Math.Cos(BLat) * Math.Cos(BLat)) *
-                (5 - 18 * Math.Sin(BLat) * Math.Sin(BLat) + Math.Pow(Math.Sin(BLat), 4) +
-                14 * (ePrmSqr - ePrmSqr * Math.Sin(BLat) * Math.Sin(BLat)) +
-                58 * ePrmSqr * Math.Sin(BLat) * Math.Sin(BLat)) * A4 / 120) + ye) + n * a * psi * BLat;
+            // 500000 is the false easting, so the central meridian maps to x = 500000.
+            double x = nu * (A + (1 - T + C) * A3 / 6 + (5 - 18 * T + T * T + 72 * C - 58 * ePrmSqr) * A4 * A / 120) +
+                500000;
+
+            double yn = nu * Math.Tan(BLat) * (A2 / 2 + (5 - T + 9 * C + 4 * C * C) * A4 / 24 +
+                (61 - 58 * T + T * T + 600 * C - 330 * ePrmSqr) * A4 * A2 / 720) + n * psi;
 
             return new PointF((float)x, (float)yn);
         }
@@ -84,11 +85,11 @@ namespace MapTo
         /// </summary>
         public PointF WGS84xy_to_ETRSTM35FINxy(PointF latLon)
         {
-            double CentralMeridian = 24.0;
+            double CentralMeridian = 27.0;
             double LatRads = latLon.Y;
             double LonRads = latLon.X;
 
-            // The central meridian of 24° is converted to radians before it is subtracted from
+            // The central meridian of 27° is converted to radians before it is subtracted from
             // LonRads.
             double ALon = (LonRads - (CentralMeridian * Math.PI / 180)) * Math.Cos(LatRads);
             double A2 = ALon * ALon;
@@ -97,22 +98,27 @@ namespace MapTo
             double A5 = ALon * A4;
             double A6 = ALon * A5;
 
-            double B2 = 1 + b / (a - b);
+            // B2 is the second eccentricity squared.
+            double B2 = e2 / (1 - e2);
 
             // This is 1/cos²(lat). It becomes unbounded at the poles.
             Func<double, double> b3 = (d) => 1 / (1 - Math.Sin(d) * Math.Sin(d));
             double B3 = b3(LatRads);
+            // tan²(lat), the second eccentricity's share at this latitude, the radius of curvature
+            // across the meridian and the meridian arc from the equator, in metres.
+            double T = B3 - 1;
+            double C = B2 / B3;
+            double N = a / Math.Sqrt(1 - e2 * Math.Sin(LatRads) * Math.Sin(LatRads));
+            double M = a * ((1 - e2 / 4 - 3 * e2 * e2 / 64 - 5 * Math.Pow(e2, 3) / 256) * LatRads
+                - (3 * e2 / 8 + 3 * e2 * e2 / 32 + 45 * Math.Pow(e2, 3) / 1024) * Math.Sin(2 * LatRads)
+                + (15 * e2 * e2 / 256 + 45 * Math.Pow(e2, 3) / 1024) * Math.Sin(4 * LatRads)
+                - 35 * Math.Pow(e2, 3) / 3072 * Math.Sin(6 * LatRads));
 
-            double X = n2 * a * B3 * (A3 / 6 + (B3 * B3) * (A5 / 120) - (58 * b3(LatRads) * B3 * B3 - 14 * b3(LatRads)
-                * B3 * B3 - 4 * B3 * B3 * (b3(LatRads) * b3(LatRads) * B3 * B3) -
-                13 * B3 * B3 + 9 * B3 * B3 + 270 * B3 - 330) / 720) + 25000000;
+            // 500000 is the false easting; the grid has no false northing.
+            double X = n2 * N * (ALon + (1 - T + C) * A3 / 6 + (5 - 18 * T + T * T + 72 * C - 58 * B2) * A5 / 120) + 500000;
 
-            double Y = n2 * a * B3 * (ALon + A3 * (B3 - Math.Pow(Math.Tan(LatRads), 2) + B2)
-                + A5 * (4 * B3 * B3 * B3 + B3 * B3 * (1 - 6 * Math.Pow(Math.Tan(LatRads), 2)) +
-                B3 * (8 * B2 - 24 * B2 * Math.Pow(Math.Tan(LatRads), 2)) + 11 * B2 - 24 * B2 *
-                Math.Pow(Math.Tan(LatRads), 2)) / 24) + (n2 * e2 / (a - b) * (A2 / 2 + A4 *
-                (4 * B3 * B3 + B3 - 9 * B3 * Math.Pow(Math.Tan(LatRads), 2) + 5) / 24 + A6 * (61 -
-                129 * b3(LatRads) * b3(LatRads) - 58 * Math.Pow(Math.Tan(LatRads), 2) + 270 * b3(LatRads)) / 720));
+            double Y = n2 * (M + N * Math.Tan(LatRads) * (A2 / 2 + (5 - T + 9 * C + 4 * C * C) * A4 / 24 +
+                (61 - 58 * T + T * T + 600 * C - 330 * B2) * A6 / 720));
 
             // Q is computed but never reaches the returned value. The only effect of the latitude
             // branches is the early empty-point return.
@@ -158,40 +164,38 @@ namespace MapTo
         /// </summary>
         public PointF ETRSTM35FINxy_to_WGS84(PointF XY)
         {
-            double xx = XY.X;
+            // The grid has a false easting of 500000 and no false northing.
+            double xx = XY.X - 500000;
             double yy = XY.Y;
-            double CentralMeridian = 24.0;
+            double CentralMeridian = 27.0;
 
-            double A2 = xx * xx;
-            double A3 = xx * A2;
-            double A4 = xx * A3;
-            double A5 = xx * A4;
-            double A6 = xx * A5;
-            double A7 = xx * A6;
-            double A8 = xx * A7;
+            // The footpoint latitude is the latitude whose meridian arc is the northing.
+            double e1 = (1 - Math.Sqrt(1 - e2)) / (1 + Math.Sqrt(1 - e2));
+            double mu = yy / (n2 * a * (1 - e2 / 4 - 3 * e2 * e2 / 64 - 5 * Math.Pow(e2, 3) / 256));
+            double phi1 = mu + (3 * e1 / 2 - 27 * Math.Pow(e1, 3) / 32) * Math.Sin(2 * mu) +
+                (21 * e1 * e1 / 16 - 55 * Math.Pow(e1, 4) / 32) * Math.Sin(4 * mu) +
+                151 * Math.Pow(e1, 3) / 96 * Math.Sin(6 * mu) + 1097 * Math.Pow(e1, 4) / 512 * Math.Sin(8 * mu);
 
-            double B2 = a - b;
-            // B3 is computed but not used.
-            double B3 = Math.Pow(xx, 2) + Math.Pow(yy - 25000000, 2);
+            // B2 is the second eccentricity squared.
+            double B2 = e2 / (1 - e2);
+            double T = Math.Pow(Math.Tan(phi1), 2);
+            double C = B2 * Math.Pow(Math.Cos(phi1), 2);
+            double N = a / Math.Sqrt(1 - e2 * Math.Pow(Math.Sin(phi1), 2));
+            double R = a * (1 - e2) / Math.Pow(1 - e2 * Math.Pow(Math.Sin(phi1), 2), 1.5);
 
-            // 25000000 is taken as the Y false offset, so an input with yy = 25000000 divides by
-            // zero and gives NaN or infinity.
-            double lat = -((Math.PI * (xx - 25000000)) / ((yy - 25000000) / n2 * a) *
-                (((yy - 25000000) * (yy - 25000000)) / (2 * n2 * a * n2 * a) +
-                ((((yy - 25000000) * (yy - 25000000) * (yy - 25000000) * (yy - 25000000)) / (24 * n2 * a * n2 * a * n2 * a * n2 * a)) *
-                (5 + 3 * Math.Pow(Math.Tan(Math.PI * (xx - 25000000) / (yy - 25000000) / n2 * a), 2) - 9 *
-                Math.Pow(e2 / B2, 2) * Math.Pow(Math.Cos(Math.PI * (xx - 25000000) / (yy - 25000000) / n2 * a), 2) - 4 * Math.Pow(e2 / B2, 4)) -
-                ((Math.Pow(yy - 25000000, 6)) / (720 * n2 * a * n2 * a * n2 * a * n2 * a * n2 * a * n2 * a)) *
-                (61 + 90 * Math.Pow(Math.Tan(Math.PI * (xx - 25000000) / (yy - 25000000) / n2 * a), 2) + 46 *
-                Math.Pow(Math.Tan(Math.PI * (xx - 25000000) / (yy - 25000000) / n2 * a), 4)))));
+            // The easting is divided by the product of the scale factor and the radius.
+            double D = xx / (n2 * N);
+            double A2 = D * D;
+            double A3 = D * A2;
+            double A4 = D * A3;
+            double A5 = D * A4;
+            double A6 = D * A5;
 
-            double lon = (CentralMeridian * (Math.PI / 180)) + ((Math.PI / 180) / Math.Cos(Math.PI * (xx - 25000000) /
-                (yy - 25000000) / n2 * a) * ((yy - 25000000) / n2 * a - (((yy - 25000000) / n2 * a) * Math.Tan(Math.PI * (xx - 25000000) / (yy - 25000000) / n2 * a)) *
-                Math.Tan(Math.PI * (xx - 25000000) / (yy - 25000000) / n2 * a) * Math.Tan(Math.PI * (xx - 25000000) / (yy - 25000000) / n2 * a) +
-                Math.Cos(Math.PI * (xx - 25000000) / (yy - 25000000) / n2 * a) / 6 *
-                (((yy - 25000000) / n2 * a * (yy - 25000000) / n2 * a) / (5 * n2 * n2 * a * a) -
-                ((yy - 25000000) / n2 * a * (yy - 25000000) / n2 * a * (yy - 25000000) / n2 * a * (yy - 25000000) / n2 * a) / (3 * n2 * n2 * n2 * n2 * a * a * a * a) *
-                (4 * ((e2 / B2) * (e2 / B2)) * Math.Tan(Math.PI * (xx - 25000000) / (yy - 25000000) / n2 * a) * Math.Tan(Math.PI * (xx - 25000000) / (yy - 25000000) / n2 * a)))));
+            double lat = phi1 - N * Math.Tan(phi1) / R * (A2 / 2 - (5 + 3 * T + 10 * C - 4 * C * C - 9 * B2) * A4 / 24 +
+                (61 + 90 * T + 298 * C + 45 * T * T - 252 * B2 - 3 * C * C) * A6 / 720);
+
+            double lon = (CentralMeridian * (Math.PI / 180)) + (D - (1 + 2 * T + C) * A3 / 6 +
+                (5 - 2 * C + 28 * T - 3 * C * C + 8 * B2 + 24 * T * T) * A5 / 120) / Math.Cos(phi1);
 
             return new PointF((float)lon, (float)lat);
         }

@@ -10,8 +10,8 @@ namespace MapTo
     class Export
     {
         /// <summary>
-        /// Points are only converted when mapProd is pti. For any other producer every waypoint is
-        /// written as 0,0.
+        /// Points are converted from ETRS-TM35FIN when mapProd is pti, and from KKJ for any other
+        /// producer, as MapPoint.ToWGSLatLonString does.
         /// </summary>
         public void SaveOziRt2(Track r, string fileName, MapProducer.PRODUCERS mapProd)
         {
@@ -19,9 +19,9 @@ namespace MapTo
             TextWriter tw = new StreamWriter(fileName);
             tw.WriteLine("H1,OziExplorer CE Route2 File Version 1.0");
             tw.WriteLine("H2,WGS 84");
-            // The route name goes in without replacing commas, unlike the waypoint names, so a
-            // comma in TrackName adds a field.
-            tw.WriteLine("H3," + r.TrackName + ",,65535");
+            // Commas are field separators, so they are replaced in the route name as in the
+            // waypoint names.
+            tw.WriteLine("H3," + r.TrackName.Replace(',', ' ') + ",,65535");
             // W,<name>,<lat>,<lon>,0
             int trkptCounter = 1;
             string name;
@@ -40,6 +40,8 @@ namespace MapTo
                 pointF = Point.Empty;
                 if (mapProd == MapProducer.PRODUCERS.pti)
                     pointF = convert.ETRSTM35FINxy_to_WGS84(trkpt.Pt);
+                else
+                    pointF = convert.KKJxy_to_WGS84lalo(trkpt.Pt);
                 // Latitude (Y) is written before longitude (X), with five decimals. G.nfi must be
                 // set first so that the decimal separator is '.' whatever the user's locale.
                 tw.WriteLine("W," + name + "," + pointF.Y.ToString("0.00000", G.nfi) + "," + pointF.X.ToString("0.00000", G.nfi) + ",0");

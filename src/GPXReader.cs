@@ -175,7 +175,8 @@ namespace MapTo
         public TrackList ReadLOC(System.IO.Stream file, string name, MapProducer.PRODUCERS mapProd)
         {
             TrackList tracks = new TrackList();
-            XmlReader objReader = XmlReader.Create(file);
+            // Closing the reader closes the file too.
+            XmlReader objReader = XmlReader.Create(file, new XmlReaderSettings { CloseInput = true });
 
             while (objReader.Read())
             {
@@ -352,9 +353,8 @@ namespace MapTo
             List<MapPoint> points = new List<MapPoint>();
             string subject = "waypoint";
             if (subject.Length == 0) return points;
-            // If no waypoint element follows, the loop below still runs once on the current
-            // position, and a waypoint with coordinates 0,0 is added.
-            if (!objReader.Name.Equals(subject)) objReader.ReadToFollowing(subject);
+            // With no waypoint element to follow there are no points.
+            if (!objReader.Name.Equals(subject) && !objReader.ReadToFollowing(subject)) return points;
             do
             {
                 XmlReader point = objReader.ReadSubtree();
@@ -391,7 +391,9 @@ namespace MapTo
                                 p.Symbol = p.Type = point.ReadString();
                                 break;
                             default:
-                                point.Skip();
+                                // Closing a subtree reader leaves the reader on the element's end,
+                                // so the loop's Read reaches the next element.
+                                point.ReadSubtree().Close();
                                 break;
                         }
                     }

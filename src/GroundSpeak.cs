@@ -267,8 +267,9 @@ namespace MapTo
                             break;
                         default:
                             // Unknown child elements are skipped whole, so their inner elements
-                            // are never matched against the cases above.
-                            gspkReader.Skip();
+                            // are never matched against the cases above. Closing a subtree reader
+                            // leaves the reader on the element's end for the loop's Read.
+                            gspkReader.ReadSubtree().Close();
                             break;
 
 

@@ -402,12 +402,10 @@ namespace MapTo
                     dd = Double.Parse(wgs.Substring(0, d), gnfi);
 
                     m = wgs.IndexOf("'");
-                    // The minutes and seconds here are parsed with the current culture, unlike the
-                    // degrees above.
-                    mm = Double.Parse(wgs.Substring(d + 1, m - d - 1));
+                    mm = Double.Parse(wgs.Substring(d + 1, m - d - 1), gnfi);
 
                     int s = wgs.IndexOf("\"");
-                    double ss = Double.Parse(wgs.Substring(m + 1, s - m - 1));
+                    double ss = Double.Parse(wgs.Substring(m + 1, s - m - 1), gnfi);
                     // Seconds become fractional minutes before the combined minutes become
                     // degrees. For example, 51°52'59" gives 51 + (52 + 59/60)/60 ≈ 51.88306.
                     ss /= 60;
@@ -586,11 +584,15 @@ namespace MapTo
             writer.WriteStartElement(eleName);
 
             PointF p = new PointF();
-            // The coordinates are converted to WGS-84 only for pti. Any other producer leaves p at
-            // its default of (0,0).
+            // pti coordinates are ETRS-TM35FIN; any other producer's are taken as KKJ, as in
+            // ToWGSLatLonString.
             if (mapProd == MapProducer.PRODUCERS.pti)
             {
                 p = c.ETRSTM35FINxy_to_WGS84(this.Pt);
+            }
+            else
+            {
+                p = c.KKJxy_to_WGS84lalo(this.Pt);
             }
 
             // The '.' separator keeps the lat and lon attributes parseable in every culture.

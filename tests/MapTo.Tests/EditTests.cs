@@ -187,6 +187,19 @@ public class EditTests
         Point fromYkj = c.YKJ_to_ETRSTM35FINxy(ykj);
         Assert.InRange(fromYkj.X - etrs.X, -2, 2);
         Assert.InRange(fromYkj.Y - etrs.Y, -2, 2);
+        // The radian forms of the grid conversions and UTM zone 35, which is the same grid, agree.
+        PointF rad = new PointF((float)(wgs.X * Math.PI / 180), (float)(wgs.Y * Math.PI / 180));
+        PointF grid = c.WGS84xy_to_ETRSTM35FINxy(rad);
+        Assert.InRange(grid.X - etrs.X, -1, 1);
+        Assert.InRange(grid.Y - etrs.Y, -1, 1);
+        PointF utm = c.WGS84LatLon_to_UTMxy(rad.Y, rad.X);
+        Assert.InRange(utm.X - etrs.X, -1, 1);
+        Assert.InRange(utm.Y - etrs.Y, -1, 1);
+        PointF fromGrid = c.ETRSTM35FINxy_to_WGS84(new PointF(etrs.X, etrs.Y));
+        Assert.InRange(fromGrid.X - rad.X, -1e-6, 1e-6);
+        Assert.InRange(fromGrid.Y - rad.Y, -1e-6, 1e-6);
+        // 180° east lies in zone 60, 3° east of its central meridian.
+        Assert.InRange(c.WGS84LatLon_to_UTMxy(0, Math.PI).X, 833000, 835000);
 
         MapPoint p = new MapPoint(MapPoint.Element.WAYPOINT, 0, 0);
         Assert.Equal("51.8832", p.ToWGSString(51.8832, MapPoint.WGSFormat.DD_dd));

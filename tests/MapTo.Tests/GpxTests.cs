@@ -131,7 +131,11 @@ public class GpxTests
         {
             string loc = "<?xml version=\"1.0\"?><loc version=\"1.0\"><waypoint><name id=\"GC12345\"><![CDATA[Old mill]]></name>" +
                 "<coord lat=\"60.1699\" lon=\"24.9384\"/><type>Geocache</type><link text=\"Details\">http://example.org/GC12345</link></waypoint></loc>";
-            TrackList read = new GPXReader().ReadLOC(new MemoryStream(System.Text.Encoding.UTF8.GetBytes(loc)), "mill", MapProducer.PRODUCERS.pti);
+            File.WriteAllText(Path.Combine(env.Dir, "mill.loc"), loc);
+            FileStream locFile = new FileStream(Path.Combine(env.Dir, "mill.loc"), FileMode.Open);
+            TrackList read = new GPXReader().ReadLOC(locFile, "mill", MapProducer.PRODUCERS.pti);
+            // The file is closed once read.
+            Assert.False(locFile.CanRead);
             MapPoint p = read.Single().Points.Single();
             Assert.IsType<Waypoints>(read[0]);
             Assert.Equal("Old mill", p.Name);
@@ -170,6 +174,14 @@ public class GpxTests
             PointF wgs = new MapTo.Convert().ETRSTM35FINxy_to_WGS84(route.Points[0].Pt);
             Assert.Equal("W,Start  north," + wgs.Y.ToString("0.00000", G.nfi) + "," + wgs.X.ToString("0.00000", G.nfi) + ",0", lines[3]);
             Assert.StartsWith("W,P2,", lines[4]);
+
+            // Another producer's points are taken as KKJ, as the point editor shows them.
+            new Export().SaveOziRt2(route, file, MapProducer.PRODUCERS.na);
+            PointF kkj = new MapTo.Convert().KKJxy_to_WGS84lalo(route.Points[0].Pt);
+            Assert.Equal("W,Start  north," + kkj.Y.ToString("0.00000", G.nfi) + "," + kkj.X.ToString("0.00000", G.nfi) + ",0", File.ReadAllLines(file)[3]);
+            string gpx = Path.Combine(env.Dir, "drive.gpx");
+            new GPXWriter().Save(MapProducer.PRODUCERS.na, new List<Track> { route }, gpx);
+            Assert.Contains("lat=\"" + kkj.Y.ToString(G.nfi) + "\" lon=\"" + kkj.X.ToString(G.nfi) + "\"", File.ReadAllText(gpx));
         }
     }
 
