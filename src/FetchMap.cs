@@ -135,19 +135,19 @@ namespace MapTo
         public Stream FindAddress(string street, string city)
         {
             string URI = "http://gpx.geotags.com/cgi-bin/gpx.cgi?";
-            // The street and city are put into the query unescaped, so a comma or ampersand in
-            // them splits or changes the parameters.
-            URI += "saddr=" + street + "," + city + ",finland";
-            URI += "&daddr=" + street + "," + city + ",finland";
+            // The street and city are escaped, so a comma or ampersand in them stays in its
+            // parameter.
+            URI += "saddr=" + Uri.EscapeDataString(street) + "," + Uri.EscapeDataString(city) + ",finland";
+            URI += "&daddr=" + Uri.EscapeDataString(street) + "," + Uri.EscapeDataString(city) + ",finland";
             URI += "&gpx=TRK";
 
-            WebClient client = new WebClient();
             string f = Path.GetTempFileName();
-            client.DownloadFile(URI, f);
+            using (WebClient client = new WebClient())
+                client.DownloadFile(URI, f);
 
-            // The downloaded temp file is never deleted here, and the caller owns the returned
-            // stream and must close it.
-            return new FileStream(f, FileMode.Open);
+            // The caller owns the returned stream and must close it; closing it deletes the
+            // downloaded temp file.
+            return new FileStream(f, FileMode.Open, FileAccess.Read, FileShare.Read, 4096, FileOptions.DeleteOnClose);
         }
 
         protected virtual StringBuilder GetBitmapFile(int lon, int lat, MapScale mapScale, Dictionary<SERVICE_KEYS, string> mapService)
@@ -175,25 +175,27 @@ namespace MapTo
         protected static Image CropImage(Image img, Rectangle cropArea, Point shift)
         {
             Bitmap bmpImage = new Bitmap(img);
-            // With no shift the area is copied as is. The source bitmap is not disposed on either
-            // path.
+            // With no shift the area is copied as is. The source copy is disposed on both paths.
             if (shift.X == 0 && shift.Y == 0)
             {
                 Bitmap bmpCrop = bmpImage.Clone(cropArea, bmpImage.PixelFormat);
+                bmpImage.Dispose();
 
                 return bmpCrop;
             }
 
             Bitmap newBitmap = new Bitmap(cropArea.Width, cropArea.Height);
             using (Graphics grfx = Graphics.FromImage(newBitmap))
+            using (SolidBrush brush = new SolidBrush(Color.FromArgb(255, 255, 128)))
             {
                 // With a shift, the uncovered part of the output is filled with a pale yellow so
                 // that gaps show. The image is then drawn offset by the shift relative to the crop
                 // origin.
-                grfx.FillRectangle(new SolidBrush(Color.FromArgb(255, 255, 128)), new Rectangle(0, 0, newBitmap.Width, newBitmap.Height));
+                grfx.FillRectangle(brush, new Rectangle(0, 0, newBitmap.Width, newBitmap.Height));
                 Point p = new Point(shift.X - cropArea.X, shift.Y - cropArea.Y);
                 grfx.DrawImage(bmpImage, p);
             }
+            bmpImage.Dispose();
 
             return newBitmap;
         }
@@ -261,12 +263,13 @@ namespace MapTo
             URI += "&daddr=" + endPtWGS84.Y.ToString(coords) + "," + endPtWGS84.X.ToString(coords);
             URI += "&gpx=" + (routeOrTrack == Element.TRACK ? "TRK" : "RTE");
 
-            WebClient client = new WebClient();
             string filePath = Path.GetTempFileName();
 
-            client.DownloadFile(URI, filePath);
+            using (WebClient client = new WebClient())
+                client.DownloadFile(URI, filePath);
 
-            return new FileStream(filePath, FileMode.Open);
+            // Closing the returned stream deletes the downloaded temp file.
+            return new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read, 4096, FileOptions.DeleteOnClose);
         }
 
         public override Point GetTileIndex(MapScale mapScale, Point mapCoord)
@@ -339,12 +342,12 @@ namespace MapTo
 
                 st = client.OpenRead(URI);
 
-                // The bitmap is decoded while the response stream is still open. It is closed only
-                // on success, so the stream stays open when an error occurs.
-                bmp = new Bitmap(st);
-
-                st.Flush();
-                st.Close();
+                // The bitmap is made from a memory copy of the response, which it may read for as
+                // long as it lives, so the response stream is closed below whether or not
+                // decoding succeeds.
+                MemoryStream data = new MemoryStream();
+                st.CopyTo(data);
+                bmp = new Bitmap(data);
             }
             catch (WebException we)
             {
@@ -366,6 +369,11 @@ namespace MapTo
                     tileBeingFetched.SetFetchMapText(ef.Message);
 
                 return null;
+            }
+            finally
+            {
+                if (st != null)
+                    st.Close();
             }
             return bmp;
         }

@@ -86,7 +86,7 @@ namespace MapTo
         public MapService(LAYER_SERVICES p_layerServiceKey, Dictionary<SERVICE_KEYS, string> p_mapService)
         {
             LayerServiceKey = p_layerServiceKey;
-            PicServices = p_mapService;
+            LayerServices = p_mapService;
         }
     }
 
