@@ -181,6 +181,7 @@ namespace MapTo
                 MyImageAttributes.SetColorMatrix(MyColorMatrix, ColorMatrixFlag.Default, ColorAdjustType.Bitmap);
 
                 myg.DrawImage(p.DragBM, new Rectangle(mappt.X, mappt.Y, p.DragBM.Width, p.DragBM.Height), 0, 0, p.DragBM.Width, p.DragBM.Height, GraphicsUnit.Pixel, MyImageAttributes);
+                MyImageAttributes.Dispose();
             }
         }
 
@@ -230,9 +231,13 @@ namespace MapTo
                 // The pin is anchored by its bottom centre, so the point sits on its tip.
                 Rectangle r = new Rectangle(pt.X - draw_pin.Width / 2, pt.Y - draw_pin.Height, draw_pin.Width, draw_pin.Height);
                 myg.DrawImage(draw_pin, r);
+                // Each read of a resource gives a new bitmap, so the red pin is released here.
+                if (!p.settings.Symbols.ContainsKey(mappoints[index].Symbol))
+                    draw_pin.Dispose();
 
                 if (showDragPoints)
-                    myg.DrawEllipse(new Pen(Color.Black, 2), pt.X - width / 2, pt.Y - width / 2, width, width);
+                    using (Pen pen = new Pen(Color.Black, 2))
+                        myg.DrawEllipse(pen, pt.X - width / 2, pt.Y - width / 2, width, width);
 
                 ++index;
             }
@@ -274,7 +279,8 @@ namespace MapTo
 
                 rect = new Rectangle(topLeft.X - C.Radius, topLeft.Y - C.Radius, C.Radius * 2, C.Radius * 2);
 
-                myg.DrawEllipse(new Pen(Color.Black, 2), rect);
+                using (Pen pen = new Pen(Color.Black, 2))
+                    myg.DrawEllipse(pen, rect);
             }
         }
 
@@ -345,12 +351,14 @@ namespace MapTo
                     Rectangle r = new Rectangle(measurePt.X - draw_pin_blue.Width / 2, measurePt.Y - draw_pin_blue.Height, draw_pin_blue.Width, draw_pin_blue.Height);
                     myg.DrawImage(draw_pin_blue, r);
                 }
+                draw_pin_blue.Dispose();
 
                 foreach (Measure m in ShowMeasures)
                 {
                     if (!m.Point2.IsEmpty)
                     {
-                        myg.DrawLine(new Pen(Color.Black, 2), m.Point1, m.Point2);
+                        using (Pen pen = new Pen(Color.Black, 2))
+                            myg.DrawLine(pen, m.Point1, m.Point2);
 
                         Int32 difXPix = m.Point2.X - m.Point1.X;
                         Int32 difYPix = m.Point2.Y - m.Point1.Y;
@@ -395,8 +403,10 @@ namespace MapTo
 
                 rect = new Rectangle(topLeft, R.Size);
 
-                myg.FillRectangle(new SolidBrush(Color.FromArgb(128, Color.Red)), rect);
-                myg.DrawRectangle(new Pen(Color.Red, 1), rect);
+                using (SolidBrush brush = new SolidBrush(Color.FromArgb(128, Color.Red)))
+                    myg.FillRectangle(brush, rect);
+                using (Pen pen = new Pen(Color.Red, 1))
+                    myg.DrawRectangle(pen, rect);
             }
         }
 
@@ -419,7 +429,8 @@ namespace MapTo
 
                 int width = (int)p.settings.Track.Width;
 
-                myg.DrawLines(new Pen(c, width), trackPts);
+                using (Pen pen = new Pen(c, width))
+                    myg.DrawLines(pen, trackPts);
 
                 if (showPoints)
                 {
@@ -432,7 +443,8 @@ namespace MapTo
                         if (pointDist > width)
                         {
                             // The marker colour contrasts with a black track.
-                            myg.DrawEllipse(new Pen(c.Equals(Color.Black) ? Color.White : Color.Black, 2), pt.X - width / 2, pt.Y - width / 2, width, width);
+                            using (Pen pen = new Pen(c.Equals(Color.Black) ? Color.White : Color.Black, 2))
+                                myg.DrawEllipse(pen, pt.X - width / 2, pt.Y - width / 2, width, width);
                             prev = pt;
                         }
                     }

@@ -132,11 +132,12 @@ namespace MapTo
 
 		private void Zoom(object inOut) {
 			// A zero delta changes nothing but still holds the gate for one second.
+			// The scale is changed on the UI thread, where the handlers read it.
 			if ((int)inOut > 0) {
-				settings.ZoomIn();
+				Invoke(new MethodInvoker(settings.ZoomIn));
 				Rebuild();
 			} else if ((int)inOut < 0) {
-				settings.ZoomOut();
+				Invoke(new MethodInvoker(settings.ZoomOut));
 				Rebuild();
 			}
 			Thread.Sleep(1000);
@@ -290,11 +291,10 @@ namespace MapTo
 				}
 			}
 			Point pointScreen = parent.PointToScreen(e.Location);
-			Point pointClient = PointToScreen(pointScreen);
 			bool drag = false;
 			// The pointer must move more than 10 pixels from the press before the gesture counts
-			// as a drag and not a click.
-			if (Math.Sqrt(Math.Pow(pointClient.X - mouseDownPt.X, 2) + Math.Pow(pointClient.Y - mouseDownPt.Y, 2)) > 10) {
+			// as a drag and not a click. Both points are screen points.
+			if (Math.Sqrt(Math.Pow(pointScreen.X - mouseDownPt.X, 2) + Math.Pow(pointScreen.Y - mouseDownPt.Y, 2)) > 10) {
 				drag = true;
 			}
 			if (e.Button == MouseButtons.Left && sender is MapPictureBox) {
@@ -340,7 +340,7 @@ namespace MapTo
 						if (drag) {
 							Cursor = Cursors.SizeAll;
 							dragMovePt = PointToClient(pointScreen);
-							Control p7Box = FindMapBoxAtPoint(pointScreen);
+							Control p7Box = FindMapBoxAtPoint(dragMovePt);
 							if (p7Box != null) {
 								DragBM = new Bitmap(p7Box.Width, p7Box.Height);
 								p7Box.DrawToBitmap(DragBM,
@@ -748,6 +748,11 @@ namespace MapTo
 			foreach (Control ctl in controlsToRemove) {
 				if (!(ctl is MapObjects)) {
 					this.Controls.Remove(ctl);
+					// A removed tile is not used again, so it and its image are released.
+					if (ctl is PictureBox && ((PictureBox)ctl).Image != null) {
+						((PictureBox)ctl).Image.Dispose();
+					}
+					ctl.Dispose();
 				} else {
 					foundMapObject = true;
 				}
@@ -1243,7 +1248,7 @@ namespace MapTo
 						Rectangle markbox = new Rectangle(currw.X-10, currw.Y-32, 20, 32);
 						if (markbox.Contains(mapHoinkkaPt)) {
 							MapPoint mw = t.Points[index];
-							int dist = mapHoinkkaPt.X - currw.X;
+							int dist = Math.Abs(mapHoinkkaPt.X - currw.X);
 							if (dist < mindist) {
 								mindist = dist;
 								w = mw;
@@ -1347,9 +1352,10 @@ namespace MapTo
 
 		private void FetchAllDoWork(object sender, DoWorkEventArgs e)
 		{
-			fetchAllToolStripMenuItem.Text = "Cancel Fetch All";
+			// The worker runs off the UI thread, so the menu item is changed on the UI thread.
+			Invoke(new MethodInvoker(() => fetchAllToolStripMenuItem.Text = "Cancel Fetch All"));
 			FetchAllFetchVisible();
-			fetchAllToolStripMenuItem.Text = "Fetch All";
+			Invoke(new MethodInvoker(() => fetchAllToolStripMenuItem.Text = "Fetch All"));
 		}
 
 		private void OnEditWaypoints(object sender, EventArgs e)
@@ -1379,7 +1385,7 @@ namespace MapTo
 				}
 			} else {
 				if(selectedTrackIndex < 0 ||
-				   selectedTrackIndex > MyTrackWorkingCopy.Count){
+				   selectedTrackIndex >= MyTrackWorkingCopy.Count){
 					return;
 				}
 				track = MyTrackWorkingCopy[selectedTrackIndex];
@@ -1709,7 +1715,9 @@ namespace MapTo
 						}
 
 						FileInfo fi = new FileInfo(fetcher.GetBitmapPath(currPos.X, currPos.Y, currProd.MapScale));
-						MapPictureBox box = FindMapBoxByPath(fi.FullName);
+						// The form's controls are walked on the UI thread, since the workers call
+						// this too.
+						MapPictureBox box = (MapPictureBox)Invoke(new Func<string, MapPictureBox>(FindMapBoxByPath), fi.FullName);
 						// Tiles without a loaded box are skipped, so only tiles in the current
 						// layout are processed.
 						if (box == null) {
@@ -1812,7 +1820,7 @@ namespace MapTo
 				} while (autoFetchToolStripMenuItem.Checked);
 			} catch {
 			} finally {
-				autoFetchToolStripMenuItem.Checked = false;
+				Invoke(new MethodInvoker(() => autoFetchToolStripMenuItem.Checked = false));
 			}
 		}
 		#endregion

@@ -50,11 +50,22 @@ public class MapCoreTests
             env.SaveProgramSettings();
             MapForm form = new MapForm(new string[0]);
             form.Show();
+            form.Location = new Point(300, 200);
             Application.DoEvents();
             Point before = form.ScrollPosition;
+            // A move of a few pixels with the button held is no drag.
+            TestEnv.Call(form, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 300, 300, 0));
+            TestEnv.Call(form, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 302, 301, 0));
+            Assert.Null(form.DragBM);
+            TestEnv.Call(form, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 302, 301, 0));
+            // The image that follows a drag is that of the tile under the pointer.
+            MapPictureBox grabbed = (MapPictureBox)TestEnv.Call(form, "FindMapBoxAtPoint", new Point(250, 260));
+            TestEnv.SavePng(grabbed.ImageFileName, Color.Red);
+            grabbed.ReloadTile();
             // Mono delivers the overlay's mouse input to the form; the form hands it to the tile.
             TestEnv.Call(form, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 300, 300, 0));
             TestEnv.Call(form, "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 250, 260, 0));
+            Assert.Equal(Color.Red.ToArgb(), form.DragBM.GetPixel(10, 10).ToArgb());
             TestEnv.Call(form, "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 200, 240, 0));
             Point after = form.ScrollPosition;
             Point mapBefore = form.settings.GetProdScale().ClientLocationToMapLocation(new Point(before.X + 300, before.Y + 300));
@@ -69,6 +80,13 @@ public class MapCoreTests
             ToolStripMenuItem pos = (ToolStripMenuItem)TestEnv.Field(form, "currentPositionToolStripMenuItem");
             Assert.Equal("N " + clicked.Y + " E " + clicked.X, pos.Text);
             ((ContextMenuStrip)TestEnv.Field(form, "menu")).Close();
+
+            // A wheel zoom replaces the tiles, and the old ones are released.
+            MapPictureBox old = Tiles(form)[0];
+            string scale = form.settings.GetScaleName();
+            TestEnv.Call(form, "OnMouseWheel", form, new MouseEventArgs(MouseButtons.None, 0, 300, 300, 120));
+            Assert.True(Stub.WaitFor(() => old.IsDisposed, 10));
+            Assert.NotEqual(scale, form.settings.GetScaleName());
             form.Close();
         }
     }
