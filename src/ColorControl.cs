@@ -78,23 +78,21 @@ namespace MapTo
         /// <summary>
         /// This falls back to index 10 when no entry matches. Matching uses Color.Name, so a color
         /// built from ARGB values (its name is hex text) or one not in the list selects "Green".
-        /// The fallback assignment may raise ColorChanged on its own before the real match is
-        /// selected.
+        /// The index is set once, so ColorChanged tells only the color that is set.
         /// </summary>
         public void SetColor(Color c)
         {
-            cbColor.SelectedIndex = 10;
             int index = 0;
             string name = c.Name;
             foreach (string n in cbColor.Items)
             {
                 if (n == name)
                 {
-                    cbColor.SelectedIndex = index;
                     break;
                 }
                 index++;
             }
+            cbColor.SelectedIndex = index < cbColor.Items.Count ? index : 10;
         }
 
         #endregion

@@ -68,8 +68,8 @@ namespace MapTo
 			foreach( var pt in NewTrack.Points )
 				UndoTrack.Add( (MapPoint)pt.Clone() );
 
-			if( lvPoints.SelectedIndices.Count > 0 )
-				UndoSelection = lvPoints.SelectedIndices[0];
+			// With no selection Undo selects no row.
+			UndoSelection = lvPoints.SelectedIndices.Count > 0 ? lvPoints.SelectedIndices[0] : -1;
 		}
 
 		public void AddNewPoint( MapPoint p )

@@ -205,6 +205,7 @@ namespace MapTo
                     pbSymbol.Image = pbSymbol.ErrorImage;
                 }
             }
+            sym.Dispose();
 
         }
 
@@ -246,12 +247,13 @@ namespace MapTo
                 mp.Symbol = tbSymbol.Text;
 
                 // Next coordinates which one to save????
-                if (mapForm.settings.FetchMap.MapProducer == MapProducer.PRODUCERS.pti)
+                // A blank or non-integer ETRS box leaves the position as it was.
+                int lon, lat;
+                if (mapForm.settings.FetchMap.MapProducer == MapProducer.PRODUCERS.pti &&
+                    int.TryParse(tbEtrsLon.Text, out lon) && int.TryParse(tbEtrsLat.Text, out lat))
                 {
 
-                    mp.Pt = new System.Drawing.Point(
-                    int.Parse(tbEtrsLon.Text),
-                    int.Parse(tbEtrsLat.Text));
+                    mp.Pt = new System.Drawing.Point(lon, lat);
                 }
             }
             //
@@ -420,9 +422,12 @@ namespace MapTo
                 tbShortDesc.Text = "";
 
                 string url = tbUrl.Text;
-                WebClient client = new WebClient();
-                client.Encoding = System.Text.Encoding.UTF8;
-                string data = client.DownloadString(url);
+                string data;
+                using (WebClient client = new WebClient())
+                {
+                    client.Encoding = System.Text.Encoding.UTF8;
+                    data = client.DownloadString(url);
+                }
                 string value;
                 int start;
                 int end;
@@ -444,6 +449,11 @@ namespace MapTo
                 // text is read from 29 characters past the start of the match.
                 start += key.Length + 2;
                 end = data.IndexOf("</span>", start, StringComparison.OrdinalIgnoreCase);
+                // An unclosed description is left out, as a missing one is.
+                if (end == -1)
+                {
+                    return;
+                }
 
                 value = data.Substring(start, end - start);
                 value = HtmlRemoval.StripTagsCharArray(value);
@@ -463,6 +473,10 @@ namespace MapTo
                 // past the match.
                 start += key.Length + 2;
                 end = data.IndexOf("</span>", start, StringComparison.OrdinalIgnoreCase);
+                if (end == -1)
+                {
+                    return;
+                }
 
                 value = data.Substring(start, end - start);
                 value = HtmlRemoval.StripTagsCharArray(value);
@@ -480,6 +494,10 @@ namespace MapTo
                 key = ">";
                 start = data.IndexOf(key, start, StringComparison.OrdinalIgnoreCase);
                 end = data.IndexOf("</div>", start, StringComparison.OrdinalIgnoreCase);
+                if (end == -1)
+                {
+                    return;
+                }
 
                 // Here start points at the '>' itself, so one is added to skip it and taken off
                 // the length.

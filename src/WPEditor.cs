@@ -86,13 +86,19 @@ namespace MapTo {
     }
 
     public void AddNewPoint(MapPoint p) {
-      // Snapshot is taken before the add, so undo removes the new point.
+      // Snapshot is taken before the add, so undo removes the new point. SetSelection takes a
+      // snapshot of its own with the new point, so this one is put back after it.
       StoreUndo();
+      PointList undoTrack = UndoTrack;
+      int undoSelection = UndoSelection;
+      UndoTrack = new PointList();
       MyWaypoints.Points.Add(p);
       BuildScreenTrack();
       FillTrack(MyWaypoints);
       //Track selection to the new point just added
       SetSelection(MyWaypoints.Points.Count-1);
+      UndoTrack = undoTrack;
+      UndoSelection = undoSelection;
     }
 
 
@@ -106,9 +112,8 @@ namespace MapTo {
         // Clones, so later edits to the live points leave the snapshot unchanged.
         UndoTrack.Add((MapPoint)p.Clone());
       }
-      if (lvTrackPoints.SelectedIndices.Count > 0) {
-        UndoSelection = lvTrackPoints.SelectedIndices[0];
-      }
+      // With no selection Undo selects no row.
+      UndoSelection = lvTrackPoints.SelectedIndices.Count > 0 ? lvTrackPoints.SelectedIndices[0] : -1;
     }
 
 

@@ -51,6 +51,14 @@ public class EditTests
             Assert.Equal(new[] { "0", "1" }, Column(list, 4));
             TestEnv.Call(route, "OnUndo", route, EventArgs.Empty);
             Assert.Equal(new[] { "0", "5", "6" }, Column(list, 4));
+            // Undo of a point added after the last row was deleted selects no stale row.
+            list.SelectedIndices.Clear();
+            list.Items[2].Selected = true;
+            TestEnv.Call(route, "OnDeletePoint", route, EventArgs.Empty);
+            route.AddNewPoint(Pt(388000, 6678000));
+            TestEnv.Call(route, "OnUndo", route, EventArgs.Empty);
+            Assert.Equal(new[] { "0", "5" }, Column(list, 4));
+            route.AddNewPoint(Pt(388000, 6677000));
 
             ((TextBox)TestEnv.Field(route, "tbName")).Text = "Round";
             TestEnv.Call(route, "OnOk", route, EventArgs.Empty);
@@ -162,11 +170,31 @@ public class EditTests
             Assert.True(editor.cbNewPoint.Checked);
             editor.AddNewPoint(new MapPoint(new Point(385000, 6672000), MapPoint.Element.WAYPOINT, 0));
             editor.AddNewPoint(new MapPoint(new Point(386000, 6673000), MapPoint.Element.WAYPOINT, 0));
+            // Undo takes back the point just added.
+            TestEnv.Call(editor, "OnUndo", editor, EventArgs.Empty);
+            Assert.Single(editor.MyWaypoints.Points);
+            editor.AddNewPoint(new MapPoint(new Point(386000, 6673000), MapPoint.Element.WAYPOINT, 0));
+            // A blank ETRS box keeps the point where it is.
+            ((TextBox)TestEnv.Field(TestEnv.Field(editor, "pe"), "tbEtrsLon")).Text = "";
             ((ComboBox)TestEnv.Field(editor, "cbCollection")).Text = "Spots";
             TestEnv.Call(editor, "OnOk", editor, EventArgs.Empty);
             Waypoints spots = (Waypoints)form.GetMyTracks().Single();
             Assert.Equal("Spots", spots.TrackName);
             Assert.Equal(2, spots.Points.Count);
+            Assert.Equal(new Point(386000, 6673000), spots.Points[1].Pt);
+
+            // Undo in a shorter collection selects no row that only the longer one had.
+            TestEnv.Call(form, "OnNewWaypoint", form, EventArgs.Empty);
+            editor = form.wpEditor;
+            TestEnv.Call(editor, "OnNewCollection", editor, EventArgs.Empty);
+            editor.AddNewPoint(new MapPoint(new Point(387000, 6674000), MapPoint.Element.WAYPOINT, 0));
+            ComboBox collections = (ComboBox)TestEnv.Field(editor, "cbCollection");
+            collections.SelectedIndex = 0;
+            editor.SetSelection(1);
+            collections.SelectedIndex = 1;
+            TestEnv.Call(editor, "OnUndo", editor, EventArgs.Empty);
+            Assert.Single(editor.MyWaypoints.Points);
+            TestEnv.Call(editor, "OnCancel", editor, EventArgs.Empty);
             form.Close();
         }
     }
