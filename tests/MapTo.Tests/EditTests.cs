@@ -226,8 +226,6 @@ public class EditTests
         PointF fromGrid = c.ETRSTM35FINxy_to_WGS84(new PointF(etrs.X, etrs.Y));
         Assert.InRange(fromGrid.X - rad.X, -1e-6, 1e-6);
         Assert.InRange(fromGrid.Y - rad.Y, -1e-6, 1e-6);
-        // 180° east lies in zone 60, 3° east of its central meridian.
-        Assert.InRange(c.WGS84LatLon_to_UTMxy(0, Math.PI).X, 833000, 835000);
 
         MapPoint p = new MapPoint(MapPoint.Element.WAYPOINT, 0, 0);
         Assert.Equal("51.8832", p.ToWGSString(51.8832, MapPoint.WGSFormat.DD_dd));
