@@ -15,10 +15,9 @@ namespace MapTo
         // WGS84
         private double e = 0.0818191915907441;       // First eccentricity of the WGS84 ellipsoid
         /// <summary>
-        /// a and b are in metres.
+        /// a is in metres.
         /// </summary>
         private double a = 6378137;                  // Semi-major axis of WGS84 ellipsoid
-        private double b = 6356752.3142381876676;    // Semi-minor axis of WGS84 ellipsoid
         /// <summary>
         /// n and n2 are both the 0.9996 scale factor applied to a in the projection terms.
         /// </summary>

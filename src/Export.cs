@@ -37,7 +37,6 @@ namespace MapTo
                 // Commas are field separators in this format, so they are replaced within the
                 // name.
                 name = name.Replace(',', ' ');
-                pointF = Point.Empty;
                 if (mapProd == MapProducer.PRODUCERS.pti)
                     pointF = convert.ETRSTM35FINxy_to_WGS84(trkpt.Pt);
                 else
