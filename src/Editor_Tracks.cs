@@ -1,7 +1,0 @@
-using System.Windows.Forms;
-
-using MapTo.Properties;
-
-namespace MapTo
-{
-}

@@ -1,6 +1,0 @@
-using System.Windows.Forms;
-
-
-namespace MapTo
-{
-}
