@@ -50,10 +50,10 @@ namespace MapTo
 
             double eSqr = e * e;
             double ePrmSqr = eSqr / (1 - eSqr);
-            double cLat = Math.Sin(LatRads);
+            double sinLat = Math.Sin(LatRads);
             double cLon = Math.Cos(ALon);
 
-            double nu = n * a / Math.Pow((1 - eSqr * cLat * cLat), 0.5);
+            double nu = n * a / Math.Pow((1 - eSqr * sinLat * sinLat), 0.5);
             // psi is the meridian arc from the equator to the latitude, in metres.
             double psi = a * ((1 - eSqr / 4 - 3 * eSqr * eSqr / 64 - 5 * Math.Pow(eSqr, 3) / 256) * LatRads
                 - (3 * eSqr / 8 + 3 * eSqr * eSqr / 32 + 45 * Math.Pow(eSqr, 3) / 1024) * Math.Sin(2 * LatRads)

@@ -231,7 +231,7 @@ namespace MapTo
             // A -1 result is treated as zone 0 inside KKJlalo_to_KKJxy.
             int ZoneNumber = KKJ_Zone_I(KKJ.X);
             
-            PointF UTM=new PointF();
+            PointF latlon=new PointF();
             
             #region Iteration determines latitude and longitude
             // The search box is 59..70.5 N and 16..35.5 E; points outside it converge to an edge.
@@ -240,25 +240,25 @@ namespace MapTo
             double LaL = 0.2792526803190927;  // 16 degrees east, in radians
             double LaH = 0.619591884457987;   // 35.5 degrees east, in radians
             double Ro,dLa;
-            PointF Lalo;
+            PointF xy;
             // Each pass narrows both ranges to 55% of their width, so 34 passes shrink 11.5
             // degrees to well below float precision.
             for (int i=1;i<=34;i++)
             {
                 Ro=Phih-Phil;
                 dLa=LaH-LaL;
-                UTM.Y=(float)((Phil+0.5*Ro)*180/Math.PI);
-                UTM.X=(float)((LaL+0.5*dLa)*180/Math.PI);
+                latlon.Y=(float)((Phil+0.5*Ro)*180/Math.PI);
+                latlon.X=(float)((LaL+0.5*dLa)*180/Math.PI);
                 
-                Lalo=(PointF)KKJlalo_to_KKJxy(UTM,ZoneNumber);
+                xy=(PointF)KKJlalo_to_KKJxy(latlon,ZoneNumber);
                 // The new bounds overlap the old midpoint (0.45 / 0.55), so the target is never
                 // cut off by rounding in the forward step.
-                if (Lalo.Y < KKJ.Y) Phil=Phil+0.45*Ro; else Phih=Phil+0.55*Ro;
-                if (Lalo.X < KKJ.X) LaL =LaL +0.45*dLa; else LaH =LaL +0.55*dLa;
+                if (xy.Y < KKJ.Y) Phil=Phil+0.45*Ro; else Phih=Phil+0.55*Ro;
+                if (xy.X < KKJ.X) LaL =LaL +0.45*dLa; else LaH =LaL +0.55*dLa;
             }
             #endregion
             
-            return UTM;
+            return latlon;
         } // KKJxy_to_KKJlalo
 
         public PointF KKJxy_to_WGS84lalo(PointF KKJxy)
@@ -305,12 +305,12 @@ namespace MapTo
             double C1 = x * 0.9375 * n_squared * (1 - n_squared / 4);
             double D1 = x * 35 / 48 * n_squared * n;
 
-            int hi = (int)(A1 * RePhi - B1 * Math.Sin(2 * RePhi) + C1 * Math.Sin(4 * RePhi) - D1 * Math.Sin(6 * RePhi));
+            int north = (int)(A1 * RePhi - B1 * Math.Sin(2 * RePhi) + C1 * Math.Sin(4 * RePhi) - D1 * Math.Sin(6 * RePhi));
             // The asinh of v is the easting before the offset, scaled by the polar radius of
             // curvature C.
-            int x1 = (int)(C * Math.Log(v + Math.Sqrt(1 + v * v)) + 500000 + (ZoneNumber) * 1000000);
+            int east = (int)(C * Math.Log(v + Math.Sqrt(1 + v * v)) + 500000 + (ZoneNumber) * 1000000);
             
-            return new Point(){Y=hi,X=x1};
+            return new Point(){Y=north,X=east};
         } 
 
         /// <summary>
@@ -319,7 +319,7 @@ namespace MapTo
         /// </summary>
         public PointF WGS84lalo_to_KKJlalo(PointF WGS)
         {
-            PointF KKJ_UTM=new PointF();
+            PointF KKJ_latlon=new PointF();
 
             double lat = WGS.Y;
             double lon = WGS.X;
@@ -332,9 +332,9 @@ namespace MapTo
             Do = Do / 3600;
 
             
-            KKJ_UTM.X=(float)(lon+Do);
-            KKJ_UTM.Y=(float)(lat+Da);
-            return KKJ_UTM;
+            KKJ_latlon.X=(float)(lon+Do);
+            KKJ_latlon.Y=(float)(lat+Da);
+            return KKJ_latlon;
         } // WGS84lalo_to_KKJlalo
 
 
@@ -403,17 +403,17 @@ namespace MapTo
         public Point ETRSTM35FINxy_to_YKJ(Point etrs)
         {
             PointF latlon=ETRSTM35FINxy_to_WGS84(etrs);
-            Point WGS84 = WGS84lalo_to_KKJxy(latlon);
+            Point KKJ_xy = WGS84lalo_to_KKJxy(latlon);
             // An empty Point is also the value of a true 0,0, which is treated as outside the
             // region.
-            if (WGS84.IsEmpty)
+            if (KKJ_xy.IsEmpty)
             {
                 return new Point();
             }
             
             // YKJ is KKJ zone 3 (27E)
-            Point TM35 = KKJxy_ZoneShift(WGS84,3);   
-            return TM35;
+            Point YKJ = KKJxy_ZoneShift(KKJ_xy,3);   
+            return YKJ;
         } //ETRSTM35FINxy_to_YKJ
 
         // YKJ_to_ETRSTM35FINxy - converts YKJ xy to ETRS TM35 FIN xy
@@ -421,10 +421,10 @@ namespace MapTo
         {
             
             // Goes through KKJ and WGS84 latitude and longitude; X is longitude and Y latitude.
-            PointF UTMPoint = KKJxy_to_WGS84lalo((PointF)ykj);         // convert YKJ -> latitude longitude
+            PointF WGS84 = KKJxy_to_WGS84lalo((PointF)ykj);         // convert YKJ -> latitude longitude
             // Finally convert latitude longitude to ETRS FIN
-            Point ety = WGS84_to_ETRSTM35FIN(UTMPoint.Y, UTMPoint.X);
-            return ety;
+            Point etrs = WGS84_to_ETRSTM35FIN(WGS84.Y, WGS84.X);
+            return etrs;
 
         }
     
