@@ -141,18 +141,18 @@ namespace MapTo
             URI += "&daddr=" + Uri.EscapeDataString(street) + "," + Uri.EscapeDataString(city) + ",finland";
             URI += "&gpx=TRK";
 
-            string f = Path.GetTempFileName();
+            string filePath = Path.GetTempFileName();
             using (WebClient client = new WebClient())
-                client.DownloadFile(URI, f);
+                client.DownloadFile(URI, filePath);
 
             // The caller owns the returned stream and must close it; closing it deletes the
             // downloaded temp file.
-            return new FileStream(f, FileMode.Open, FileAccess.Read, FileShare.Read, 4096, FileOptions.DeleteOnClose);
+            return new FileStream(filePath, FileMode.Open, FileAccess.Read, FileShare.Read, 4096, FileOptions.DeleteOnClose);
         }
 
         protected virtual StringBuilder GetBitmapFile(int lon, int lat, MapScale mapScale, Dictionary<SERVICE_KEYS, string> mapService)
         {
-            Point sID = GetTileIndex(mapScale, new Point(lon, lat));
+            Point tileIndex = GetTileIndex(mapScale, new Point(lon, lat));
 
             StringBuilder file = new StringBuilder();
             file.Append("\\map");
@@ -161,9 +161,9 @@ namespace MapTo
             file.Append("_");
             file.Append(mapScale.Level);
             file.Append("_");
-            file.Append(sID.Y);
+            file.Append(tileIndex.Y);
             file.Append("_");
-            file.Append(sID.X);
+            file.Append(tileIndex.X);
 
             string ext = mapService[SERVICE_KEYS.EXT];
             file.Append('.');
@@ -208,10 +208,10 @@ namespace MapTo
         /// <summary>
         /// Download route from point start to point end
         /// </summary>
-        /// <param name="lat">ETRSTM35FIN format coordinates</param>
-        /// <param name="lon">ETRSTM35FIN format coordinates</param>
+        /// <param name="start">ETRSTM35FIN format coordinates</param>
+        /// <param name="end">ETRSTM35FIN format coordinates</param>
         /// <returns></returns>
-        public abstract Stream FindRoute(PointF lat, PointF lon, Element rteTrk);
+        public abstract Stream FindRoute(PointF start, PointF end, Element routeOrTrack);
 
         /// <summary>
         /// Download and save map. If map is already dowloaded then it's downloaded from disk cache.

@@ -27,7 +27,7 @@ namespace MapTo
             fdialog.DefaultExt = "*.gpx;*.loc";
             fdialog.Multiselect = true;
 
-            List<Track> trkss = new List<Track>();
+            List<Track> allTracks = new List<Track>();
 
             if (fdialog.ShowDialog() == DialogResult.OK)
             {
@@ -60,7 +60,7 @@ namespace MapTo
                                 t.TrackName = tmpName;
                         }
 
-                        trkss.AddRange(trks);
+                        allTracks.AddRange(trks);
                     }
                     catch (Exception exception)
                     {
@@ -68,7 +68,7 @@ namespace MapTo
                     }
                 }
             }
-            return trkss;
+            return allTracks;
         }
 
         /// <summary>
@@ -214,7 +214,7 @@ namespace MapTo
 
         // Reads a GPX track or route from a GPX file
         private GPX ReadGPXObject(System.Xml.XmlReader rdr,
-            MapPoint.Element gpxobj, Settings settings, bool stateFile)
+            MapPoint.Element pointType, Settings settings, bool stateFile)
         {
 
             // find a track or route subtree in a doc
@@ -242,58 +242,58 @@ namespace MapTo
                     }
                 }
 
-                if (gpxobj == MapPoint.Element.TRACK)
+                if (pointType == MapPoint.Element.TRACK)
                 {
                     if (objReader.Name.Equals("trkseg", StringComparison.OrdinalIgnoreCase))
                     {
                         // Each trkseg gets the next segment number, 1, 2 and so on, so the
                         // writer's segment split survives a round trip.
                         XmlReader segment = objReader.ReadSubtree();
-                        points.AddRange(ReadGPXPoints(segment, gpxobj, i++, settings));
+                        points.AddRange(ReadGPXPoints(segment, pointType, i++, settings));
                     }
                     else
                     {
                         TryReadCommon(objReader, ref name, ref c);
                     }
                 }
-                else if (gpxobj == MapPoint.Element.ROUTE)
+                else if (pointType == MapPoint.Element.ROUTE)
                 {
                     // For routes and waypoint groups the first Read lands on the outer element, so
                     // a single call reads the whole subtree and the loop ends after it.
                     XmlReader route = objReader.ReadSubtree();
-                    points.AddRange(ReadGPXPoints(route, gpxobj, i++, settings, ref name, ref c));
+                    points.AddRange(ReadGPXPoints(route, pointType, i++, settings, ref name, ref c));
                 }
-                else if (gpxobj == MapPoint.Element.WAYPOINT)
+                else if (pointType == MapPoint.Element.WAYPOINT)
                 {
                     XmlReader point = objReader.ReadSubtree();
-                    points.AddRange(ReadGPXPoints(point, gpxobj, i++, settings, ref name, ref c));
+                    points.AddRange(ReadGPXPoints(point, pointType, i++, settings, ref name, ref c));
                 }
             }
             objReader.Close();
 
-            return new GPX(name, gpxobj, points, c) { Visible = visible };
+            return new GPX(name, pointType, points, c) { Visible = visible };
         }
 
         // Must consume whole subtree in calling function
         private List<MapPoint> ReadGPXPoints(System.Xml.XmlReader objReader,
-            MapPoint.Element gpxobj, int segment, Settings settings)
+            MapPoint.Element pointType, int segment, Settings settings)
         {
             string name = "";
             Color c = Color.Empty;
-            return ReadGPXPoints(objReader, gpxobj, segment, settings, ref name, ref c);
+            return ReadGPXPoints(objReader, pointType, segment, settings, ref name, ref c);
         }
 
         // Must consume whole subtree in calling function
         private List<MapPoint> ReadGPXPoints(System.Xml.XmlReader objReader,
-            MapPoint.Element gpxobj, int segment, Settings settings, ref string name, ref Color c)
+            MapPoint.Element pointType, int segment, Settings settings, ref string name, ref Color c)
         {
             List<MapPoint> points = new List<MapPoint>();
 
             // the subtree should consist of track or route elements
             string subtree = "";
-            if (gpxobj == MapPoint.Element.ROUTE) subtree = "rtept";
-            else if (gpxobj == MapPoint.Element.TRACK) subtree = "trkpt";
-            else if (gpxobj == MapPoint.Element.WAYPOINT) subtree = "wpt";
+            if (pointType == MapPoint.Element.ROUTE) subtree = "rtept";
+            else if (pointType == MapPoint.Element.TRACK) subtree = "trkpt";
+            else if (pointType == MapPoint.Element.WAYPOINT) subtree = "wpt";
             if (subtree.Length == 0) return points;
 
             MapPoint point = null;
@@ -304,7 +304,7 @@ namespace MapTo
                 // node can be a point itself.
                 if (objReader.Name == subtree)
                 {
-                    point = MapPoint.ReadGPX(objReader, gpxobj, segment, settings);
+                    point = MapPoint.ReadGPX(objReader, pointType, segment, settings);
                     points.Add(point);
                 }
                 else

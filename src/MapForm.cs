@@ -76,18 +76,18 @@ namespace MapTo
 				// click handlers recover the list position by parsing the digits before the first
 				// '.', so this format and the 1-based numbering must stay in step with them.
 				int index = 1;
-				foreach(Track tracks in MyTracks){
+				foreach(Track track in MyTracks){
 					string str = "";
 					ToolStripMenuItem item = new ToolStripMenuItem();
 					item.Click += allTracksToolStripMenuItem_Click;
 					str = index + ". ";
 					index++;
-					str = str + tracks.GetTypeAsString() + ": " + tracks.TrackName;
+					str = str + track.GetTypeAsString() + ": " + track.TrackName;
 					item.Text = str;
 					allRoutesTracksToolStripMenuItem.DropDownItems.Add(item);
 
 					item = new ToolStripMenuItem();
-					item.Checked = tracks.Visible;
+					item.Checked = track.Visible;
 					item.Click += showHideToolStripMenuItem_Click;
 					item.Text = str;
 					showHideToolStripMenuItem.DropDownItems.Add(item);
@@ -340,10 +340,10 @@ namespace MapTo
 						if (drag) {
 							Cursor = Cursors.SizeAll;
 							dragMovePt = PointToClient(pointScreen);
-							Control p7Box = FindMapBoxAtPoint(dragMovePt);
-							if (p7Box != null) {
-								DragBM = new Bitmap(p7Box.Width, p7Box.Height);
-								p7Box.DrawToBitmap(DragBM,
+							Control tileBox = FindMapBoxAtPoint(dragMovePt);
+							if (tileBox != null) {
+								DragBM = new Bitmap(tileBox.Width, tileBox.Height);
+								tileBox.DrawToBitmap(DragBM,
 								new Rectangle(0, 0, DragBM.Width, DragBM.Height));
 								// dragOffset keeps the grab point fixed inside the dragged
 								// snapshot.
@@ -458,12 +458,12 @@ namespace MapTo
 				if (DragBM != null) {
 					Size s = DragBM.Size;
 					Invalidate(new Rectangle(new Point(dragMovePt.X - 150, dragMovePt.Y - 150), s), true);
-					Point p5 = PointToClient(pt);
+					Point releasePt = PointToClient(pt);
 					// The snapshot bitmap is disposed and cleared here, and the next press builds
 					// a new one.
 					DragBM.Dispose();
 					DragBM = null;
-					Invalidate(new Rectangle(new Point(p5.X - 150, p5.Y - 150), s), true);
+					Invalidate(new Rectangle(new Point(releasePt.X - 150, releasePt.Y - 150), s), true);
 					Update();
 				}
 				// A click is any release within 1 pixel of the press on both axes. It adds a route
@@ -765,7 +765,7 @@ namespace MapTo
 
 		private MapPictureBox AddMapTile(Point clientPoint, Point mapPos, Point lowerLeft, string tileFileName, List<string> layerFileNames)
 		{
-			MapScale currentMapSize = settings.GetScale();
+			MapScale mapScale = settings.GetScale();
 			ProdScale prodScale = settings.GetProdScale();
 			MapPictureBox mapBox = null;
 			// A tile already showing the same file is reused and reloaded, not created again. This
@@ -783,8 +783,8 @@ namespace MapTo
 				mapBox.LayerFileNames = layerFileNames;
 				Controls.Add(mapBox);
 				
-				mapBox.Width = currentMapSize.TileWidthPixels;
-				mapBox.Height = currentMapSize.TileHeightPixels;
+				mapBox.Width = mapScale.TileWidthPixels;
+				mapBox.Height = mapScale.TileHeightPixels;
 				// These handlers are attached only to new tiles. The form routes all mouse input
 				// from tiles through them.
 				mapBox.MouseMove += OnMouseMove;
@@ -1231,9 +1231,9 @@ namespace MapTo
 		}
 		private void ShowTooltip()
 		{
-			Point mapHoinkkaPt = mouseHoverPt;
-			mapHoinkkaPt.X = mapHoinkkaPt.X + ScrollPosition.X;
-			mapHoinkkaPt.Y = mapHoinkkaPt.Y + ScrollPosition.Y;
+			Point hoverMapPt = mouseHoverPt;
+			hoverMapPt.X = hoverMapPt.X + ScrollPosition.X;
+			hoverMapPt.Y = hoverMapPt.Y + ScrollPosition.Y;
 			MapPoint w = null;
 			Point wMouse = Point.Empty;
 			// Among waypoint pins under the cursor, the one with the smallest horizontal offset
@@ -1246,9 +1246,9 @@ namespace MapTo
 						// The hit box is the 20×32 pixel pin drawn above the point, with its tip
 						// on the point.
 						Rectangle markbox = new Rectangle(currw.X-10, currw.Y-32, 20, 32);
-						if (markbox.Contains(mapHoinkkaPt)) {
+						if (markbox.Contains(hoverMapPt)) {
 							MapPoint mw = t.Points[index];
-							int dist = Math.Abs(mapHoinkkaPt.X - currw.X);
+							int dist = Math.Abs(hoverMapPt.X - currw.X);
 							if (dist < mindist) {
 								mindist = dist;
 								w = mw;
@@ -1260,18 +1260,18 @@ namespace MapTo
 				}
 			}
 			if (w != null) {
-				string Cmt = w.Name;
+				string text = w.Name;
 				if(w.Cmt != null && w.Cmt.Length > 0){
-					Cmt = Cmt + " " + w.Cmt;
+					text = text + " " + w.Cmt;
 				} 
 				if (w.Desc != null && w.Desc.Length > 0) {
-					Cmt = Cmt + " " + w.Desc;
+					text = text + " " + w.Desc;
 				}
 				DateTime time = w.Time;
-				Cmt = Cmt + "\n" + time.ToString("dddd, dd MMMM yyyy HH:mm");
+				text = text + "\n" + time.ToString("dddd, dd MMMM yyyy HH:mm");
 				// The splash is placed to the right of the pin in screen coordinates. The offset
 				// is doubled in compatibility mode, matching the larger pin there.
-				Splash.ShowSplash(this, Cmt, w.Link, w.LinkText, Location.X+wMouse.X - ScrollPosition.X + (settings.CompatibilityMode ? 32 : 16), Location.Y+wMouse.Y - ScrollPosition.Y);
+				Splash.ShowSplash(this, text, w.Link, w.LinkText, Location.X+wMouse.X - ScrollPosition.X + (settings.CompatibilityMode ? 32 : 16), Location.Y+wMouse.Y - ScrollPosition.Y);
 			} else {
                 Splash.CloseSplash();
 			}

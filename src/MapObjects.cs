@@ -12,14 +12,14 @@ namespace MapTo
 {
     public class MapObjects : UserControl
     {
-        protected MapToDraw d;
+        protected MapToDraw draw;
         private System.ComponentModel.IContainer components = null;
 
         public MapObjects()
         {
             InitializeComponent();
 
-            d = new MapToDraw(this);
+            draw = new MapToDraw(this);
         }
 
         public void OnPaint(object sender, PaintEventArgs pe)
@@ -28,33 +28,33 @@ namespace MapTo
             {
                 MapForm p = (MapForm)Parent;
 
-                d.DrawAll(pe.Graphics);
-                d.DrawDragBM(pe.Graphics);
+                draw.DrawAll(pe.Graphics);
+                draw.DrawDragBM(pe.Graphics);
 
                 if (p.newTrackForm != null && p.newTrackForm.Visible)
                 {
                     // Tracks being edited are drawn last, on top of the stored tracks and with
                     // their own edit-mode points.
-                    d.DrawTrackPoints(pe.Graphics, p.newTrackForm.NewTrack.ScreenPoints, Color.FromArgb(p.settings.Track.Opacity, p.newTrackForm.NewTrack.Color), p.newTrackForm.cbEditMode.Checked);
+                    draw.DrawTrackPoints(pe.Graphics, p.newTrackForm.NewTrack.ScreenPoints, Color.FromArgb(p.settings.Track.Opacity, p.newTrackForm.NewTrack.Color), p.newTrackForm.cbEditMode.Checked);
                 }
                 if (p.trackEditor != null && p.trackEditor.Visible)
                 {
-                    d.DrawTrackPoints(pe.Graphics, p.trackEditor.MyTrack.ScreenPoints, Color.FromArgb(p.settings.Track.Opacity, p.trackEditor.MyTrack.Color), true);
+                    draw.DrawTrackPoints(pe.Graphics, p.trackEditor.MyTrack.ScreenPoints, Color.FromArgb(p.settings.Track.Opacity, p.trackEditor.MyTrack.Color), true);
                 }
 
                 if (p.wpEditor != null && p.wpEditor.Visible)
                 {
-                    d.DrawWaypointList(pe.Graphics, p.wpEditor.MyWaypoints.ScreenPoints, p.wpEditor.MyWaypoints.Points, true);
+                    draw.DrawWaypointList(pe.Graphics, p.wpEditor.MyWaypoints.ScreenPoints, p.wpEditor.MyWaypoints.Points, true);
                 }
 
                 if (!p.MyHilightPointScreen.IsEmpty)
                 {
-                    d.HilightPoint(pe.Graphics, p.MyHilightPointScreen, Resources.map_pin);
+                    draw.HilightPoint(pe.Graphics, p.MyHilightPointScreen, Resources.map_pin);
                 }
 
                 if (!p.gotoPositionScreen.IsEmpty)
                 {
-                    d.HilightPoint(pe.Graphics, p.gotoPositionScreen, Resources.goto_pin);
+                    draw.HilightPoint(pe.Graphics, p.gotoPositionScreen, Resources.goto_pin);
                 }
             }
         }
@@ -371,10 +371,10 @@ namespace MapTo
                             angle += 180;
 
                         Font font = new Font(FontFamily.GenericSansSerif, 16);
-                        PointF xpkPxF = new PointF((float)(m.Point1.X + difXPix / 2.0), (float)(m.Point1.Y + difYPix / 2.0));
+                        PointF midPoint = new PointF((float)(m.Point1.X + difXPix / 2.0), (float)(m.Point1.Y + difYPix / 2.0));
                         string kmText = m.Label + " km";
 
-                        myg.TranslateTransform(xpkPxF.X, xpkPxF.Y);
+                        myg.TranslateTransform(midPoint.X, midPoint.Y);
                         myg.RotateTransform(angle);
 
                         SizeF textSize = myg.MeasureString(kmText, font);

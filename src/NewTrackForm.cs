@@ -336,8 +336,8 @@ namespace MapTo
 			}
 			ppt = mapForm.PointToScreen(ppt);
 			ppt.Offset( -mapForm.ScrollPosition.X, -mapForm.ScrollPosition.Y );
-			Point senka = mapForm.PointToScreen(dragMovePt);
-			senka.Offset(-mapForm.ScrollPosition.X, -mapForm.ScrollPosition.Y);
+			Point newPt = mapForm.PointToScreen(dragMovePt);
+			newPt.Offset(-mapForm.ScrollPosition.X, -mapForm.ScrollPosition.Y);
 
 			// Reversible lines are drawn inverted, so drawing the same line twice restores the
 			// screen. The lines to the old position remove those drawn on the previous drag step,
@@ -347,9 +347,9 @@ namespace MapTo
 			if( next != Point.Empty )
 				ControlPaint.DrawReversibleLine( next, ppt, Color.White );
 			if( prev != Point.Empty )
-				ControlPaint.DrawReversibleLine( prev, senka, Color.White );
+				ControlPaint.DrawReversibleLine( prev, newPt, Color.White );
 			if( next != Point.Empty )
-				ControlPaint.DrawReversibleLine( next, senka, Color.White );
+				ControlPaint.DrawReversibleLine( next, newPt, Color.White );
 		}
 
 		private void OnChecked( object sender, EventArgs e )

@@ -410,7 +410,7 @@ namespace MapTo
             // The button caption is saved here so the finally block can restore it however the
             // fetch ends, including the early returns and any exception from the download or
             // parsing.
-            string temp = btnFetchDesc.Text;
+            string caption = btnFetchDesc.Text;
 
             this.Cursor = Cursors.WaitCursor;
             try
@@ -508,7 +508,7 @@ namespace MapTo
             finally
             {
                 this.Cursor = Cursors.Default;
-                btnFetchDesc.Text = temp;
+                btnFetchDesc.Text = caption;
                 btnFetchDesc.Enabled = true;
             }
         }

@@ -1077,14 +1077,14 @@ namespace MapTo
             }
             Int32 east = center.X + ps.ToMap(MapWidthPixels / 2) / 2;
             Int32 north = center.Y + ps.ToMap(MapHeightPixels / 2) / 2;
-            Int32 sourth = center.Y - ps.ToMap(MapHeightPixels / 2) / 2;
-            if (sourth < 0)
+            Int32 south = center.Y - ps.ToMap(MapHeightPixels / 2) / 2;
+            if (south < 0)
             {
-                sourth = 0;
+                south = 0;
             }
             // MapRectangle takes the arguments as left, top, right, bottom, so north, the larger
             // Y, is passed as top.
-            return new MapRectangle(west, north, east, sourth);
+            return new MapRectangle(west, north, east, south);
         }
     }
 }

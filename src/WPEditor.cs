@@ -131,7 +131,7 @@ namespace MapTo {
     }
 
 
-    public void FillTrack(Track segment) {
+    public void FillTrack(Track track) {
       // Clear also removes the columns, so they are re-added. Column order is fixed: subitem 1 is
       // Y (Lat), 2 is X (Lon), 3 Name, 4 Desc. The other methods index subitems by these
       // positions.
@@ -144,7 +144,7 @@ namespace MapTo {
       lvTrackPoints.Columns.Add("Name",50); 
       lvTrackPoints.Columns.Add("Desc",50); 
       int nIndex = 0;
-      foreach (MapPoint p in segment.Points) {
+      foreach (MapPoint p in track.Points) {
         ListViewItem item = new ListViewItem(""+nIndex);
         item.SubItems.Add(""+p.Y);
         item.SubItems.Add(""+p.X);
