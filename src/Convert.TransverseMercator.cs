@@ -51,7 +51,6 @@ namespace MapTo
             double eSqr = e * e;
             double ePrmSqr = eSqr / (1 - eSqr);
             double sinLat = Math.Sin(LatRads);
-            double cLon = Math.Cos(ALon);
 
             double nu = n * a / Math.Pow((1 - eSqr * sinLat * sinLat), 0.5);
             // psi is the meridian arc from the equator to the latitude, in metres.
@@ -124,7 +123,6 @@ namespace MapTo
             Func<double, double, double> result = (z, q) => q - z * Math.Sin(z) * Math.Cos(z);
 
             double f = 1.0 / 298.257223563;
-            double n = f / (2.0 - f);
             double e = Math.Sqrt((2.0 * f) - (f * f));
             double Z = e * LatRads;
             double Q;
@@ -137,7 +135,7 @@ namespace MapTo
                     + (e / 2.0) * Math.Log((1.0 + (Math.Sin(LatRads))) / (1.0 - (Math.Sin(LatRads))));
                 // This bails out with (0,0), the same result as an origin point.
                 if (result(Z, Q) >= Math.PI / 2)
-                    return new PointF((float)PointF.Empty.X, (float)PointF.Empty.Y);
+                    return PointF.Empty;
                 Q += result(Z, Q);
             }
             else if (LatRads < -80.0 * (Math.PI / 180.0))
@@ -150,7 +148,7 @@ namespace MapTo
             {
                 Q = Math.Log(Math.Tan(Math.PI / 4.0 + LatRads / 2.0)) + e * Math.Log((1.0 + Math.Sin(LatRads)) / (1 - Math.Sin(LatRads)));
                 if (result(Z, Q) >= Math.PI / 2)
-                    return new PointF((float)PointF.Empty.X, (float)PointF.Empty.Y);
+                    return PointF.Empty;
                 Q += result(Z, Q);
             }
 

@@ -250,7 +250,7 @@ namespace MapTo
                 latlon.Y=(float)((Phil+0.5*Ro)*180/Math.PI);
                 latlon.X=(float)((LaL+0.5*dLa)*180/Math.PI);
                 
-                xy=(PointF)KKJlalo_to_KKJxy(latlon,ZoneNumber);
+                xy=KKJlalo_to_KKJxy(latlon,ZoneNumber);
                 // The new bounds overlap the old midpoint (0.45 / 0.55), so the target is never
                 // cut off by rounding in the forward step.
                 if (xy.Y < KKJ.Y) Phil=Phil+0.45*Ro; else Phih=Phil+0.55*Ro;
@@ -421,7 +421,7 @@ namespace MapTo
         {
             
             // Goes through KKJ and WGS84 latitude and longitude; X is longitude and Y latitude.
-            PointF WGS84 = KKJxy_to_WGS84lalo((PointF)ykj);         // convert YKJ -> latitude longitude
+            PointF WGS84 = KKJxy_to_WGS84lalo(ykj);         // convert YKJ -> latitude longitude
             // Finally convert latitude longitude to ETRS FIN
             Point etrs = WGS84_to_ETRSTM35FIN(WGS84.Y, WGS84.X);
             return etrs;

@@ -88,8 +88,6 @@ namespace MapTo
 
         protected virtual StringBuilder GetBitmapFolder(int lon, int lat, MapScale scale, Dictionary<SERVICE_KEYS, string> mapService)
         {
-            Point squareID = GetTileIndex(scale, new Point(lon, lat));
-
             StringBuilder path = new StringBuilder(Path.Combine(settings.FetchMap.MapCacheDir, settings.FetchMap.MapProducer.ToString().ToLower()));
 
             path.Append("\\");
@@ -249,12 +247,10 @@ namespace MapTo
             NumberFormatInfo coords = new NumberFormatInfo();
             coords.NumberDecimalSeparator = ".";
 
-            PointF startPtWGS84 = new PointF();
-            PointF endPtWGS84 = new PointF();
             Convert convert = new Convert();
 
-            startPtWGS84 = convert.ETRSTM35FINxy_to_WGS84(new Point((Int32)start.X, (Int32)start.Y));
-            endPtWGS84 = convert.ETRSTM35FINxy_to_WGS84(new Point((Int32)end.X, (Int32)end.Y));
+            PointF startPtWGS84 = convert.ETRSTM35FINxy_to_WGS84(new Point((Int32)start.X, (Int32)start.Y));
+            PointF endPtWGS84 = convert.ETRSTM35FINxy_to_WGS84(new Point((Int32)end.X, (Int32)end.Y));
 
             string URI = "http://gpx.geotags.com/cgi-bin/gpx.cgi?";
             // The service takes latitude first, and the converted point keeps latitude in Y, so Y
@@ -279,11 +275,11 @@ namespace MapTo
             // Column index counts tiles east of the grid origin, which sits Level-1 doublings west
             // of easting 500000. The quarter-pixel nudge keeps a coordinate lying exactly on a
             // tile edge from floor-rounding into the tile on the west.
-            int tlIndexX = (int)Math.Floor((double)(origoX + (mapCoord.X + 0.25 * mapScale.PicScale - 500000.0) / gridWidth));
+            int tlIndexX = (int)Math.Floor(origoX + (mapCoord.X + 0.25 * mapScale.PicScale - 500000.0) / gridWidth);
             // Row index counts tiles down from northing 8388608, so a larger Y gives a smaller
             // row. Example: with PicScale 8 and 256 px tiles a tile is 2048 m, and Y 7000000 gives
             // floor(1388607.75 / 2048) = 678.
-            int tlIndexY = (int)Math.Floor((double)(8388608.0 - (mapCoord.Y + 0.25 * mapScale.PicScale)) / gridWidth);
+            int tlIndexY = (int)Math.Floor((8388608.0 - (mapCoord.Y + 0.25 * mapScale.PicScale)) / gridWidth);
 
             return new Point(tlIndexX, tlIndexY);
         }
@@ -294,11 +290,11 @@ namespace MapTo
             double origoX = Math.Pow(2, mapScale.Level - 1);
             // Inverse of GetTileIndex: the tile's west edge is its column offset from the origin
             // times the tile span, plus 500000.
-            int x = (int)Math.Floor((double)((tileIndex.X - origoX) * xy_range + 500000.0));
+            int x = (int)Math.Floor((tileIndex.X - origoX) * xy_range + 500000.0);
             // Uses Y + 1 because rows grow downwards, so the lower edge of row Y is the upper edge
             // of row Y + 1. Example: row 678 with 2048 m tiles gives 8388608 - 679 * 2048 =
             // 7000000.
-            int y = (int)Math.Floor((double)8388608.0 - (tileIndex.Y + 1) * xy_range);
+            int y = (int)Math.Floor(8388608.0 - (tileIndex.Y + 1) * xy_range);
             return new Point(x, y);
         }
 
@@ -406,8 +402,8 @@ namespace MapTo
 
                 string dir = Path.GetDirectoryName(bmFileName);
 
-                if (!Directory.Exists(dir.ToString()))
-                    Directory.CreateDirectory(dir.ToString());
+                if (!Directory.Exists(dir))
+                    Directory.CreateDirectory(dir);
 
                 Bitmap bm = fetchBitmap(mapID, ms.Level, service);
 
@@ -443,7 +439,6 @@ namespace MapTo
                 }
 
                 bm.Dispose();
-                bm = null;
             }
             catch (Exception ex)
             {

@@ -98,7 +98,7 @@ namespace MapTo
                 // Straight-line distance in map units divided by 1000 for kilometres, e.g. dx
                 // 3000, dy 4000 gives 5000 / 1000 = 5, shown as "5"; 1.234 shows as "1.23".
                 // FirstPoint must already be set, or this throws.
-                double d = Math.Sqrt(Math.Pow((double) (this.firstPoint.Pt.X - this.secondPoint.Pt.X), 2.0) + Math.Pow((double) (this.firstPoint.Pt.Y - this.secondPoint.Pt.Y), 2.0)) / 1000.0;
+                double d = Math.Sqrt(Math.Pow(this.firstPoint.Pt.X - this.secondPoint.Pt.X, 2.0) + Math.Pow(this.firstPoint.Pt.Y - this.secondPoint.Pt.Y, 2.0)) / 1000.0;
                 this.txtLength.Text = $"{d:0.##}";
                 this.mapFrm.Refresh();
             }

@@ -154,7 +154,7 @@ namespace MapTo
 			// The snap distance equals the drawn track width, converted from screen pixels to map
 			// units at the current scale. Waypoints use a fixed 8 pixels, or 16 in compatibility
 			// mode.
-			int snapLength = scale.ToMap((int)Math.Ceiling((double)settings.Track.Width));
+			int snapLength = scale.ToMap((int)Math.Ceiling(settings.Track.Width));
 			int snapLengthWP = settings.GetProdScale().ToMap(settings.CompatibilityMode ? 16 : 8);
 			int trackIndex = -1;
 			foreach (Track track in MyTracks) {
@@ -233,7 +233,7 @@ namespace MapTo
 			}
 
 			ProdScale scale   = settings.GetProdScale();
-			int snapLength = scale.ToMap((int)Math.Ceiling((double)settings.Track.Width));
+			int snapLength = scale.ToMap((int)Math.Ceiling(settings.Track.Width));
 			int snapLengthWP = settings.GetProdScale().ToMap(settings.CompatibilityMode ? 16 : 8);
 			selectedTrackPoint = -1;
 			if (newTrackForm != null && newTrackForm.Visible && newTrackForm.cbEditMode.Checked) {
@@ -241,7 +241,6 @@ namespace MapTo
 				int point = FindTrackPoint(newTrackForm.NewTrack, snapLength, ref minDist, false);
 				if (point != -1) {
 					selectedTrackIndex = 1;
-					new Track(1);
 					selectedTrackPoint = point;
 				}
 
@@ -488,8 +487,7 @@ namespace MapTo
 				if (drag) {
 					// Dragging left or up gives positive differences, so the view scrolls toward
 					// higher pixel offsets.
-					Point m = ScrollPosition;
-					Point scroll = new Point(m.X, ScrollPosition.Y);
+					Point scroll = ScrollPosition;
 					scroll.X += xDiff;
 					scroll.Y += yDiff;
 					ScrollPosition = scroll;
@@ -895,7 +893,6 @@ namespace MapTo
 		{
 			SettingsForm settingsForm = new SettingsForm(settings);
 			if(settingsForm.ShowDialog() == DialogResult.OK){
-				Convert conv = new Convert(); 
 				int newPosX = Width / 2;
 				int newPosY = Height / 2;
 				// The screen centre is converted to a map position with the old settings before
@@ -1376,7 +1373,7 @@ namespace MapTo
 					if (t is Waypoints) {
 						// The last waypoint collection in the list is the one used. A new one is
 						// created only when none exists.
-						track = (Waypoints)t;
+						track = t;
 					}
 				}
 				if (track == null) {
@@ -1643,8 +1640,7 @@ namespace MapTo
 						// jumps to the tile centre so BuildMap creates one.
 						if (box == null || !ClientRectangle.IntersectsWith(box.Bounds)) {
 							Point newScreenPoint = prod.ToScreen(mapToFetch);
-							Point adjust = ScrollPosition;
-							newScreenPoint.Offset(-adjust.X, -ScrollPosition.Y);
+							newScreenPoint.Offset(-ScrollPosition.X, -ScrollPosition.Y);
 							newScreenPoint.Offset(prod.MapScale.TileWidthPixels/2, -prod.MapScale.TileHeightPixels/2);
 							Point newMapPoint = prod.ClientLocationToMapLocation(newScreenPoint);
 							GotoMapPosition(newMapPoint, false);
@@ -1686,7 +1682,6 @@ namespace MapTo
 			// tile grid being walked.
 			Settings mySettings = new Settings(settings);
 			ProdScale currProd = mySettings.GetProdScale();
-			MapScale curr = currProd.MapScale;
 			Point lowerLeft = currProd.ClientLocationToMapLocation(new Point(ScrollPosition.X, ScrollPosition.Y));
 			Point upperRight = new Point(lowerLeft.X + currProd.ToMap(this.ClientSize.Width), lowerLeft.Y - currProd.ToMap(this.ClientSize.Height));
 			FetchMap fetcher = FetchMap.getInstance(mySettings, null);
@@ -1744,7 +1739,6 @@ namespace MapTo
 		
 		public bool AddRect(Point mapPoint, MapPictureBox box, ProdScale scale)
 		{
-			Point rtPoint = new Point(mapPoint.X, mapPoint.Y - (int)scale.MapScale.TileWidthEW);
 			MyRectanglesMap.Add(new Rectangle(mapPoint,
 			                                  new Size((int)scale.MapScale.TileWidthEW, (int)scale.MapScale.TileHeightNS)));
 			return true;	// return false if we want visible tiles only
@@ -1814,7 +1808,6 @@ namespace MapTo
 				// The visible tiles are walked once per second until Auto Fetch is unticked. On
 				// exit or error the tick is cleared so the menu reflects that the worker stopped.
 				do {
-					ProdScale prodScale = settings.GetProdScale();
 					ListTiles(settings.GetScaleName(), false, this.DoFetch);
 					Thread.Sleep(1000);
 				} while (autoFetchToolStripMenuItem.Checked);
@@ -1881,9 +1874,8 @@ namespace MapTo
 
 		private void copyToClipboardToolStripMenuItem_Click(object sender, EventArgs e)
 		{
-			int aaa = currentMapPosition.Y;
 			// The text is north then east, matching the context menu's position label.
-			Clipboard.SetText(aaa.ToString() + " " + currentMapPosition.X.ToString());
+			Clipboard.SetText(currentMapPosition.Y.ToString() + " " + currentMapPosition.X.ToString());
 		}
     }
 }

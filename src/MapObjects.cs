@@ -398,8 +398,7 @@ namespace MapTo
 
             foreach (Rectangle R in p.MyRectanglesScreen)
             {
-                Point lefTop = R.Location;
-                topLeft = new Point(lefTop.X - control.Location.X - p.ScrollPosition.X, R.Location.Y - control.Location.Y - p.ScrollPosition.Y);
+                topLeft = new Point(R.Location.X - control.Location.X - p.ScrollPosition.X, R.Location.Y - control.Location.Y - p.ScrollPosition.Y);
 
                 rect = new Rectangle(topLeft, R.Size);
 

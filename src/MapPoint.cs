@@ -177,10 +177,6 @@ namespace MapTo
         /// <param name="y">y</param>
         public MapPoint(Element pointType, int x, int y) : this(x, y, pointType, 0)
         {
-            // Both were already set by the chained constructor, so these assignments change
-            // nothing.
-            this.Distance = 0;
-            this.Name = "";
         }
 
         /// <summary>
@@ -583,7 +579,7 @@ namespace MapTo
 
             writer.WriteStartElement(eleName);
 
-            PointF p = new PointF();
+            PointF p;
             // pti coordinates are ETRS-TM35FIN; any other producer's are taken as KKJ, as in
             // ToWGSLatLonString.
             if (mapProd == MapProducer.PRODUCERS.pti)

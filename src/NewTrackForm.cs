@@ -307,9 +307,6 @@ namespace MapTo
 				return;
 
 			var ppt = NewTrack.ScreenPoints[index];
-			MapPoint mpt2 = null;
-			if( index > 1 )
-				mpt2 = NewTrack.Points[index - 1];
 
 			NewTrack.ScreenPoints[index] = dragMovePt;
 			NewTrack.Points[index].Pt = mapForm.settings.GetProdScale().ClientLocationToMapLocation( dragMovePt );
@@ -373,7 +370,7 @@ namespace MapTo
 			}
 		}
 
-		public void RefreshListItem( int itemIndex )
+		public void RefreshListItem( int index )
 		{
 			// This is called from the background worker. List items and text boxes may only be
 			// changed on the UI thread, so the call is passed over with Invoke, which waits until
@@ -381,11 +378,9 @@ namespace MapTo
 			if( InvokeRequired )
 			{
 				var d = new RefreshListDelegate(RefreshListItem);
-				Invoke( d, new object[] { itemIndex } );
+				Invoke( d, new object[] { index } );
 				return;
 			}
-			int index = itemIndex;
-
 			// The first point has no predecessor, so its distances are left as they are.
 			MapPoint prev = index > 0 ? NewTrack.Points[index - 1] : null;
 			MapPoint mpt = NewTrack.Points[index];

@@ -137,7 +137,6 @@ namespace MapTo
         /// <param name="fillWGS"></param>
         public void FillCoordinates(bool fillEtrs, bool fillKKJ, bool fillWGS)
         {
-            Convert map = new Convert();
             // The same two strings are reused by reference for every system filled below.
             string latitude = string.Empty;
             string longitude = string.Empty;
@@ -184,7 +183,6 @@ namespace MapTo
         private void OnSymbol(object sender, MouseEventArgs e)
         {
             Symbol_Selector sym = new Symbol_Selector();
-            System.Drawing.Image img;
 
             sym.Symbol = tbSymbol.Text;
             
@@ -196,8 +194,7 @@ namespace MapTo
                 if (mapForm.settings.Symbols.ContainsKey(sym.Symbol))
                 {
                     // set image from dictonary
-                    img = (System.Drawing.Image)mapForm.settings.Symbols[sym.Symbol];
-                    pbSymbol.Image = img;
+                    pbSymbol.Image = mapForm.settings.Symbols[sym.Symbol];
                 }
                 else
                 {
@@ -316,7 +313,6 @@ namespace MapTo
         /// <param name="mp"></param>
         public void FillData(MapPoint mp)
         {
-            System.Drawing.Image img;
             // A fixed "." separator makes difficulty and terrain show the same in every culture,
             // for example 2.5 is shown as "2.5" and not "2,5".
             NumberFormatInfo NFI = new NumberFormatInfo();
@@ -341,8 +337,7 @@ namespace MapTo
             if (mapForm.settings.Symbols.ContainsKey(tbSymbol.Text))
             {
                 // set image from dictonary
-                img = (System.Drawing.Image)mapForm.settings.Symbols[tbSymbol.Text];
-                pbSymbol.Image = img;
+                pbSymbol.Image = mapForm.settings.Symbols[tbSymbol.Text];
             }
             else
             {

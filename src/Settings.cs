@@ -330,7 +330,7 @@ namespace MapTo
         public Bitmap ResizeBitmap(Bitmap b, int nWidth, int nHeight)
         {
             Bitmap result = new Bitmap(nWidth, nHeight);
-            using (Graphics g = Graphics.FromImage((Image)result))
+            using (Graphics g = Graphics.FromImage(result))
                 g.DrawImage(b, 0, 0, nWidth, nHeight);
             return result;
         }
@@ -540,14 +540,12 @@ namespace MapTo
 
         public ProdScale GetProdScale()
         {
-            ProdScale ps = Scales[FetchMap.MapProducer];
-            return ps;
+            return Scales[FetchMap.MapProducer];
         }
 
         public String GetScaleName()
         {
-            String scaleName = Scales[FetchMap.MapProducer].ScaleName;
-            return scaleName;
+            return Scales[FetchMap.MapProducer].ScaleName;
         }
 
         /// <summary>
@@ -605,7 +603,6 @@ namespace MapTo
                 // stays empty.
                 String scaleName = GetScaleName();
                 Scales = new Dictionary<MapProducer.PRODUCERS, ProdScale>();
-                new Convert();
                 while (scalesReader.ReadToFollowing("Producer"))
                 {
                     String name = scalesReader.GetAttribute("Name");
@@ -857,7 +854,6 @@ namespace MapTo
                 writer.WriteWhitespace("\n");
                 writer.WriteStartElement("Scales");
                 writer.WriteWhitespace("\n");
-                new Convert();
                 foreach (MapProducer.PRODUCERS producer in Scales.Keys)
                 {
                     ProdScale ps = Scales[producer];
@@ -960,7 +956,6 @@ namespace MapTo
         /// <returns></returns>
         public MapRectangle Normalize(String scaleName, MapRectangle norm)
         {
-            ProdScale ps = GetProdScale();
             MapScale ms = GetScale(scaleName);
             FetchMap fm = MapTo.FetchMap.getInstance(this, null);
             // This clears MapOffsetX on the MapScale stored in Scales, not on a copy, so that
@@ -1011,7 +1006,6 @@ namespace MapTo
         public MapRectangle CheckBorders(MapRectangle currentMapArea, String scaleName)
         {
             MapRectangle newMapArea = new MapRectangle(currentMapArea.Left, currentMapArea.Top, currentMapArea.Right, currentMapArea.Bottom);
-            MapScale ms = GetScale(scaleName);
 
             // Moving west of the left border pushes the whole area east by the same amount. For
             // example, Left -500 with Border 0... is skipped because a zero border disables this

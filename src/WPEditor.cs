@@ -234,22 +234,19 @@ namespace MapTo {
       MyWaypoints.Points[itemIndex].Pt= ps.ClientLocationToMapLocation(dragMovePt);
 
       Point start = mapForm.PointToScreen(old);
-      Point delta = mapForm.ScrollPosition;
       // Screen coordinates are shifted back by the map's scroll position.
-      start.Offset(-delta.X,-mapForm.ScrollPosition.Y);
+      start.Offset(-mapForm.ScrollPosition.X,-mapForm.ScrollPosition.Y);
 
       Point end = mapForm.PointToScreen(dragMovePt);
-      delta = mapForm.ScrollPosition;
 
-      end.Offset(-delta.X,-mapForm.ScrollPosition.Y);
+      end.Offset(-mapForm.ScrollPosition.X,-mapForm.ScrollPosition.Y);
   
       // Anchor is the point's position in the last snapshot, taken before the drag.
       Point startp = UndoTrack[itemIndex].Pt;
       startp = ps.ToScreen(startp);
       startp = mapForm.PointToScreen(startp);
   
-      delta = mapForm.ScrollPosition;
-      startp.Offset(-delta.X,-mapForm.ScrollPosition.Y);
+      startp.Offset(-mapForm.ScrollPosition.X,-mapForm.ScrollPosition.Y);
 
       // Reversible lines toggle. Redrawing the anchor-to-old line erases it; the next call draws
       // anchor-to-new.
@@ -349,15 +346,14 @@ namespace MapTo {
     /// <summary>
     /// Refresh values in one listitem
     /// </summary>
-    public void RefreshListItem(int itemIndex) {
-        int index = itemIndex;
+    public void RefreshListItem(int index) {
         MapPoint p = MyWaypoints.Points[index];
         ListViewItem lvItem = lvTrackPoints.Items[index];
         lvItem.SubItems[1].Text=p.Y.ToString();
         lvItem.SubItems[2].Text=p.X.ToString();
         lvItem.SubItems[3].Text=p.Name;
         lvItem.SubItems[4].Text=p.Desc;
-        FillCoordinates(itemIndex);
+        FillCoordinates(index);
     }
 
     void OnNewCollection(object sender, EventArgs e) {
