@@ -276,10 +276,10 @@ namespace MapTo
             // of easting 500000. The quarter-pixel nudge keeps a coordinate lying exactly on a
             // tile edge from floor-rounding into the tile on the west.
             int tlIndexX = (int)Math.Floor(origoX + (mapCoord.X + 0.25 * mapScale.PicScale - 500000.0) / gridWidth);
-            // Row index counts tiles down from northing 8388608, so a larger Y gives a smaller
+            // Row index counts tiles down from northing ZeroY, 8388608, so a larger Y gives a smaller
             // row. Example: with PicScale 8 and 256 px tiles a tile is 2048 m, and Y 7000000 gives
             // floor(1388607.75 / 2048) = 678.
-            int tlIndexY = (int)Math.Floor((8388608.0 - (mapCoord.Y + 0.25 * mapScale.PicScale)) / gridWidth);
+            int tlIndexY = (int)Math.Floor((ZeroY - (mapCoord.Y + 0.25 * mapScale.PicScale)) / gridWidth);
 
             return new Point(tlIndexX, tlIndexY);
         }
@@ -294,7 +294,7 @@ namespace MapTo
             // Uses Y + 1 because rows grow downwards, so the lower edge of row Y is the upper edge
             // of row Y + 1. Example: row 678 with 2048 m tiles gives 8388608 - 679 * 2048 =
             // 7000000.
-            int y = (int)Math.Floor(8388608.0 - (tileIndex.Y + 1) * xy_range);
+            int y = (int)Math.Floor(ZeroY - (tileIndex.Y + 1) * xy_range);
             return new Point(x, y);
         }
 
