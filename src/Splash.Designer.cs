@@ -39,6 +39,7 @@ namespace MapTo
             this.lblText.MaximumSize = new System.Drawing.Size(300, 0);
             this.lblText.Name = "lblText";
             this.lblText.TabIndex = 0;
+            this.lblText.UseMnemonic = false;
             // 
             // llLink
             // 

@@ -86,6 +86,11 @@ namespace MapTo {
     }
 
     public void AddNewPoint(MapPoint p) {
+      // Writes pending editor values into the selected point first, as OnOk does: FillTrack
+      // clears the list without deselecting it, so OnSelStateChanged does not save them.
+      if (lvTrackPoints.SelectedIndices.Count > 0) {
+          SaveToMapPoint(lvTrackPoints.SelectedIndices[0]);
+      }
       // Snapshot is taken before the add, so undo removes the new point. SetSelection takes a
       // snapshot of its own with the new point, so this one is put back after it.
       StoreUndo();

@@ -173,7 +173,12 @@ public class EditTests
             // Undo takes back the point just added.
             TestEnv.Call(editor, "OnUndo", editor, EventArgs.Empty);
             Assert.Single(editor.MyWaypoints.Points);
+            // The Url and symbol typed for the selected point are kept when a click adds another.
+            ((TextBox)TestEnv.Field(TestEnv.Field(editor, "pe"), "tbUrl")).Text = "http://example.org/spot";
+            ((TextBox)TestEnv.Field(TestEnv.Field(editor, "pe"), "tbSymbol")).Text = "Blue Flag";
             editor.AddNewPoint(new MapPoint(new Point(386000, 6673000), MapPoint.Element.WAYPOINT, 0));
+            Assert.Equal("http://example.org/spot", editor.MyWaypoints.Points[0].Link);
+            Assert.Equal("Blue Flag", editor.MyWaypoints.Points[0].Symbol);
             // A blank ETRS box keeps the point where it is.
             ((TextBox)TestEnv.Field(TestEnv.Field(editor, "pe"), "tbEtrsLon")).Text = "";
             ((ComboBox)TestEnv.Field(editor, "cbCollection")).Text = "Spots";

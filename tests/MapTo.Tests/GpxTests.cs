@@ -238,6 +238,10 @@ public class GpxTests
             Assert.StartsWith("Cache Under a stone\n", text.Text);
             LinkLabel link = (LinkLabel)TestEnv.Field(splash, "llLink");
             Assert.Equal("Page", link.Text);
+            // '&' in the text is shown as it is, not taken as a shortcut marker.
+            wpts.Points[0].Cmt = "Under a stone & by the old mill & more";
+            TestEnv.Call(form, "ShowTooltip");
+            Assert.Equal(new Label { Font = text.Font, MaximumSize = text.MaximumSize, UseMnemonic = false, Text = text.Text }.PreferredWidth, text.PreferredWidth);
             // Without link text the address is shown as it is, '&' and all.
             wpts.Points[0].LinkText = null;
             wpts.Points[0].Link = "http://www.geocaching.com/seek/cache_details.aspx?wp=GC1TEST&src=urllink";
